@@ -1,0 +1,15 @@
+using TELVOVIO.BPOBack.BLL;
+using TELVOVIO.BPOBack.DML;
+using TELVOVIO.BPOBack.DAL;
+using IXTEREN;
+using IXTEREN.Exceptions;
+using IXTEREN.Fluxo;
+using IXTEREN.Seguranca;
+using IXTEREN.Util;
+using IXTEREN.Padrao;
+using IXTEREN.Dados;
+using IXTEREN.DML;
+using IXTEREN.Clientes;
+using IXTEREN.Correspondentes;
+using IXTEREN.Produtos;
+using IXTEREN.Controladora;
