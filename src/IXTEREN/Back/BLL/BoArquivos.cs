@@ -1,6 +1,6 @@
 using IXTEREN.Back.DAL;
 using IXTEREN.Back.DML;
-using IXTEREN.Back.DML.TiposBack;
+using static IXTEREN.Back.DML.TiposBack;
 using IXTEREN.Padrao.Interfaces;
 using System;
 using System.Data;

@@ -1,7 +1,7 @@
 using System;
 using IXTEREN.Back.DAL;
 using IXTEREN.Back.DML;
-using IXTEREN.Back.DML.TiposBack;
+using static IXTEREN.Back.DML.TiposBack;
 using IXTEREN.Back.DML.Exceptions;
 
 namespace IXTEREN.Back.BLL

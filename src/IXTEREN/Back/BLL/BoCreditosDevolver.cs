@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using IXTEREN.Back.DAL;
 using IXTEREN.Back.DML;
-using IXTEREN.Back.DML.TiposBack;
+using static IXTEREN.Back.DML.TiposBack;
 
 namespace IXTEREN.Back.BLL
 {

@@ -1,7 +1,7 @@
 using IXTEREN.Back.DAL;
 using IXTEREN.Back.DML;
 using IXTEREN.Back.DML.Exceptions;
-using IXTEREN.Back.DML.TiposBack;
+using static IXTEREN.Back.DML.TiposBack;
 using System;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using IXTEREN.Back.DML;
-using IXTEREN.Padrao.Mensagens;
 using System;
 using System.Data;
 

@@ -5,8 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using IXTEREN.Back.DML;
 using System.Data.Common;
 using IXTEREN.Dados;
-using ptDB = IXTEREN.Dados.DataParameter;
-using ptDBT = IXTEREN.Dados.DataParameter.Type;
 
 namespace IXTEREN.Back.DAL
 {

@@ -1,4 +1,3 @@
-using IXTEREN.Back.Misc;
 using System;
 using System.Collections.Generic;
 

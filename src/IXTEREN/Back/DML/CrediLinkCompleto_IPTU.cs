@@ -5,7 +5,6 @@ namespace IXTEREN.Back.DML
 
 
     // PelteRo Framework
-    using IXTEREN.Padrao.Forms;
 
     // Sistema
 

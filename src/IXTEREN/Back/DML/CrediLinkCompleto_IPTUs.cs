@@ -5,7 +5,6 @@ namespace IXTEREN.Back.DML
     using System.Collections.Generic;
 
     // PelteRo Framework
-    using IXTEREN.Padrao.Forms;
 
     // Sistema
 

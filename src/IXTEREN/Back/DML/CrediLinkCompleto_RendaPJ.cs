@@ -4,7 +4,6 @@ namespace IXTEREN.Back.DML
     using System;
 
     // PelteRo Framework
-    using IXTEREN.Padrao.Forms;
 
     // Sistema
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IXTEREN.Dados.Atributos;
 
 namespace IXTEREN.Back.DML
 {

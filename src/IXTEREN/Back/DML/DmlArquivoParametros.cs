@@ -1,4 +1,3 @@
-using IXTEREN.Dados.Atributos;
 using System.Collections.Generic;
 
 namespace IXTEREN.Back.DML

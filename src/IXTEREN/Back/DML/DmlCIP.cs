@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System;
-using IXTEREN.Dados.Atributos;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 

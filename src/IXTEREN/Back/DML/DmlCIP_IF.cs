@@ -1,5 +1,3 @@
-using IXTEREN.Dados.Atributos;
-using IXTEREN.Util.MenejadorArquivoBase;
 using System.Collections.Generic;
 
 namespace IXTEREN.Back.DML

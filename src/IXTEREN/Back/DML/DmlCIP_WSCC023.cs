@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using System;
-using IXTEREN.Dados.Atributos;
 
 using IXTEREN.Back.DML;
 

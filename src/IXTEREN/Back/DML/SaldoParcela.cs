@@ -124,7 +124,7 @@ namespace IXTEREN.Back.DML
             get
             {
                 // Se calcula de maneira "normal" (Pela rotina do 3500)
-                if (this.TipoCalculoSaldoDevedor == Modalidade.TipoCalcSaldoDev.PADRAO)
+                if (this.TipoCalculoSaldoDevedor == Modalidade.TipoCalcSaldoDev.PadraoLanlaLor)
                 {
                     // In the PADRAO mode the discount is the RAP balance, and SaldoCurva is
                     // ignored.
