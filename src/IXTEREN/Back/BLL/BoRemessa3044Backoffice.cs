@@ -10,9 +10,11 @@ namespace IXTEREN.Back.BLL
     /// </summary>
     public class BoRemessa3044Backoffice
     {
+        private readonly DispatcherRemessa3044Backoffice dispatcher = new DispatcherRemessa3044Backoffice();
+
         public void CloseConnection()
         {
-            new DispatcherRemessa3044Backoffice().CloseConnection();
+            dispatcher.CloseConnection();
             
         }//CloseConnection
 
@@ -22,7 +24,7 @@ namespace IXTEREN.Back.BLL
         /// </summary>
         public IDataReader ConsultarEventos(DateTime pDtRef, DateTime pDtIni)
         {
-            return new DispatcherRemessa3044Backoffice().ConsultarEventos(pDtRef, pDtIni);
+            return dispatcher.ConsultarEventos(pDtRef, pDtIni);
 
         }//ConsultarEventos
     }//Classe

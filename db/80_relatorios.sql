@@ -1,0 +1,573 @@
+-- Relatórios do back-office (BoRelatorios), eventos da remessa 3044 (BoRemessa3044Backoffice) e parcelas da remessa
+-- de consignação (BoRemessaConsignacao). Só leitura das tabelas de 01_tabelas_comuns.sql; nenhuma tabela própria.
+-- Filtros: lista "a;b;" vazia = todos; data nula ou < 1900 = sem limite; código 0 = todos; texto vazio = todos.
+-- Os relatórios com indicador sintético ('S') agrupam numa tabela temporária o que o analítico ('N') lista.
+-- Valor de uma parcela: PAVLRPR + PAVLRJR. Em aberto numa data de referência: PADTLIQ nula ou posterior a ela.
+-- Operação estornada/cancelada (OPESTORNO 'S'/'C') fica fora da carteira (posições, ativos, cobrança, remessa).
+
+DELIMITER //
+
+-- ---------------------------------------------------------------------------------------------
+-- Operações (data base no período)
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_OPERACOES_REALIZADAS_V31 //
+CREATE PROCEDURE JD_SP_RL_OPERACOES_REALIZADAS_V31(IN pCodigoModalidade INT, IN pCodigoPromotora INT,
+                                                   IN pListaEmpregador VARCHAR(4000), IN pDataIni DATETIME,
+                                                   IN pDataFim DATETIME, IN pTipoProposta INT, IN pIndicaSintetico CHAR(1))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS TMP_RL_OPERACOES;
+    CREATE TEMPORARY TABLE TMP_RL_OPERACOES AS
+    SELECT O.OPNROPER, O.OPNRPROP, O.OPTPPROP, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP,
+           O.OPCODMDOP, M.MODESCRICAO, O.OPCODPROM, O.OPQTDPARC, O.OPVLRPARC, O.OPVLRSOL, O.OPVLRFIN, O.OPVLRLIQ
+      FROM OPERACAO O
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoPromotora, 0) = 0 OR O.OPCODPROM = pCodigoPromotora)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR O.OPDTBASE < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (IFNULL(pTipoProposta, 0) = 0 OR O.OPTPPROP = pTipoProposta);
+
+    IF pIndicaSintetico = 'S' THEN
+        SELECT OPCODEMPR, EMNOMEEMP, OPCODMDOP, MODESCRICAO, COUNT(*) AS QTDOPERACOES,
+               SUM(OPVLRSOL) AS OPVLRSOL, SUM(OPVLRFIN) AS OPVLRFIN, SUM(OPVLRLIQ) AS OPVLRLIQ
+          FROM TMP_RL_OPERACOES
+         GROUP BY OPCODEMPR, EMNOMEEMP, OPCODMDOP, MODESCRICAO
+         ORDER BY OPCODEMPR, OPCODMDOP;
+    ELSE
+        SELECT * FROM TMP_RL_OPERACOES ORDER BY OPDTBASE, OPNROPER;
+    END IF;
+    DROP TEMPORARY TABLE TMP_RL_OPERACOES;
+END //
+
+-- Compra de dívida: operações de proposta CompraDivida (3).
+DROP PROCEDURE IF EXISTS JD_SP_RL_COMPRA_DIVIDA_V4 //
+CREATE PROCEDURE JD_SP_RL_COMPRA_DIVIDA_V4(IN pCodigoModalidade INT, IN pCodigoPromotora INT, IN pListaEmpregador VARCHAR(4000),
+                                           IN pDataIni DATETIME, IN pDataFim DATETIME, IN pTipoProposta INT)
+BEGIN
+    SELECT O.OPNROPER, O.OPNRPROP, O.OPTPPROP, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP,
+           O.OPCODMDOP, M.MODESCRICAO, O.OPCODPROM, O.OPQTDPARC, O.OPVLRPARC, O.OPVLRFIN, O.OPVLRCOMPRA, O.OPVLRLIQ
+      FROM OPERACAO O
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE O.OPTPPROP = 3
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoPromotora, 0) = 0 OR O.OPCODPROM = pCodigoPromotora)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR O.OPDTBASE < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (IFNULL(pTipoProposta, 0) = 0 OR O.OPTPPROP = pTipoProposta)
+     ORDER BY O.OPDTBASE, O.OPNROPER;
+END //
+
+-- Refinanciamentos: operações de proposta Refinanciamento (2).
+DROP PROCEDURE IF EXISTS JD_SP_RL_OPERACOES_REFIN_V2 //
+CREATE PROCEDURE JD_SP_RL_OPERACOES_REFIN_V2(IN pCodigoModalidade INT, IN pCodigoPromotora INT, IN pListaEmpregador VARCHAR(4000),
+                                             IN pDataIni DATETIME, IN pDataFim DATETIME, IN pTipoProposta INT)
+BEGIN
+    SELECT O.OPNROPER, O.OPNRPROP, O.OPTPPROP, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP,
+           O.OPCODMDOP, M.MODESCRICAO, O.OPCODPROM, O.OPQTDPARC, O.OPVLRPARC, O.OPVLRFIN, O.OPVLRREFIN, O.OPVLRLIQ
+      FROM OPERACAO O
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE O.OPTPPROP = 2
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoPromotora, 0) = 0 OR O.OPCODPROM = pCodigoPromotora)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR O.OPDTBASE < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (IFNULL(pTipoProposta, 0) = 0 OR O.OPTPPROP = pTipoProposta)
+     ORDER BY O.OPDTBASE, O.OPNROPER;
+END //
+
+-- Finalizadas: operações liquidadas (OPDTLIQ) no período.
+DROP PROCEDURE IF EXISTS JD_SP_RL_OPERACOES_FINALIZADAS_V2 //
+CREATE PROCEDURE JD_SP_RL_OPERACOES_FINALIZADAS_V2(IN pCodigoModalidade INT, IN pCodigoPromotora INT,
+                                                   IN pListaEmpregador VARCHAR(4000), IN pDataIni DATETIME,
+                                                   IN pDataFim DATETIME, IN pTipoProposta INT)
+BEGIN
+    SELECT O.OPNROPER, O.OPNRPROP, O.OPTPPROP, O.OPDTBASE, O.OPDTLIQ, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP,
+           O.OPCODMDOP, M.MODESCRICAO, O.OPCODPROM, O.OPQTDPARC, O.OPPARCLIQ, O.OPVLRPARC, O.OPVLRFIN
+      FROM OPERACAO O
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE O.OPDTLIQ IS NOT NULL
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoPromotora, 0) = 0 OR O.OPCODPROM = pCodigoPromotora)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR O.OPDTLIQ >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR O.OPDTLIQ < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (IFNULL(pTipoProposta, 0) = 0 OR O.OPTPPROP = pTipoProposta)
+     ORDER BY O.OPDTLIQ, O.OPNROPER;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Parcelas: vencimentos e cobrança. pDataAtual é a data do dia (dias de atraso); pLoginUsuario não filtra.
+-- ---------------------------------------------------------------------------------------------
+
+-- Parcelas com vencimento no período [pDataIni, pDataFim] de operações com data base em [pDatabaseIni, pDatabaseFim].
+-- SITUACAO: 'A' aberta, 'L' liquidada.
+DROP PROCEDURE IF EXISTS JD_SP_RL_VENCIMENTOS_V18 //
+CREATE PROCEDURE JD_SP_RL_VENCIMENTOS_V18(IN pDataAtual DATETIME, IN pLoginUsuario VARCHAR(50), IN pCodigoModalidade INT,
+                                          IN pListaEmpregador VARCHAR(4000), IN pDataIni DATETIME, IN pDataFim DATETIME,
+                                          IN pDatabaseIni DATETIME, IN pDatabaseFim DATETIME, IN pIndicaSintetico CHAR(1))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS TMP_RL_VENCIMENTOS;
+    CREATE TEMPORARY TABLE TMP_RL_VENCIMENTOS AS
+    SELECT P.PANROPER, P.PANRPARC, P.PADTVCTO, P.PAVLRPR + P.PAVLRJR AS VLRPARCELA, P.PAVLRPAGO,
+           COALESCE(P.PADTLIQ, CAST('2079-02-02' AS DATETIME)) AS PADTLIQ, IF(P.PADTLIQ IS NULL, 'A', 'L') AS SITUACAO,
+           IF(P.PADTLIQ IS NULL AND P.PADTVCTO < DATE(pDataAtual), DATEDIFF(DATE(pDataAtual), P.PADTVCTO), 0) AS DIASATRASO,
+           O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, M.MODESCRICAO
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR P.PADTVCTO >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR P.PADTVCTO < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (pDatabaseIni IS NULL OR pDatabaseIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDatabaseIni))
+       AND (pDatabaseFim IS NULL OR pDatabaseFim < '1900-01-01' OR O.OPDTBASE < DATE(pDatabaseFim) + INTERVAL 1 DAY);
+
+    IF pIndicaSintetico = 'S' THEN
+        SELECT OPCODEMPR, EMNOMEEMP, PADTVCTO, COUNT(*) AS QTDPARCELAS, SUM(VLRPARCELA) AS VLRPARCELA,
+               SUM(PAVLRPAGO) AS PAVLRPAGO, SUM(SITUACAO = 'A') AS QTDABERTAS
+          FROM TMP_RL_VENCIMENTOS
+         GROUP BY OPCODEMPR, EMNOMEEMP, PADTVCTO
+         ORDER BY PADTVCTO, OPCODEMPR;
+    ELSE
+        SELECT * FROM TMP_RL_VENCIMENTOS ORDER BY PADTVCTO, PANROPER, PANRPARC;
+    END IF;
+    DROP TEMPORARY TABLE TMP_RL_VENCIMENTOS;
+END //
+
+-- Cobrança: parcelas em aberto vencidas até pDataAtual, com vencimento no período, e o contato do cliente.
+DROP PROCEDURE IF EXISTS JD_SP_RL_COBRANCA_V3 //
+CREATE PROCEDURE JD_SP_RL_COBRANCA_V3(IN pDataAtual DATETIME, IN pLoginUsuario VARCHAR(50), IN pCodigoModalidade INT,
+                                      IN pListaEmpregador VARCHAR(4000), IN pDataIni DATETIME, IN pDataFim DATETIME)
+BEGIN
+    SELECT P.PANROPER, P.PANRPARC, P.PADTVCTO, P.PAVLRPR + P.PAVLRJR AS VLRPARCELA,
+           P.PASLDXPR + P.PASLDXJR + P.PASLDXMR + P.PASLDXMLT + P.PASLDXIOC AS VLRSALDO,
+           DATEDIFF(DATE(pDataAtual), P.PADTVCTO) AS DIASATRASO, C.CLCPF, C.CLNOMECLI, C.CTDDD, C.CTFONE, C.CLEMAIL,
+           O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, M.MODESCRICAO
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE P.PADTLIQ IS NULL
+       AND P.PADTVCTO < DATE(pDataAtual)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR P.PADTVCTO >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR P.PADTVCTO < DATE(pDataFim) + INTERVAL 1 DAY)
+     ORDER BY P.PADTVCTO, P.PANROPER, P.PANRPARC;
+END //
+
+-- Movimentação financeira: lançamentos do extrato financeiro no período (pHistoricoFinanceiro 0 = todos).
+DROP PROCEDURE IF EXISTS JD_SP_RL_MOVIMENTACAO_FINANCEIRA_V13 //
+CREATE PROCEDURE JD_SP_RL_MOVIMENTACAO_FINANCEIRA_V13(IN pLoginUsuario VARCHAR(50), IN pCodigoModalidade INT,
+                                                      IN pHistoricoFinanceiro INT, IN pListaEmpregador VARCHAR(4000),
+                                                      IN pDataIni DATETIME, IN pDataFim DATETIME)
+BEGIN
+    SELECT F.EFNROPER, F.EFNRPARC, F.EFDTMOV, F.EFDTLNC, F.EFCODHFIN, H.HFDESCR, H.HFTPES, F.EFVLRMOV,
+           C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, M.MODESCRICAO
+      FROM EXTRATO_FINANCEIRO F
+      JOIN OPERACAO O ON O.OPNROPER = F.EFNROPER
+      LEFT JOIN HISTFIN H ON H.HFCODMOV = F.EFCODHFIN
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+      LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+     WHERE (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pHistoricoFinanceiro, 0) = 0 OR F.EFCODHFIN = pHistoricoFinanceiro)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR F.EFDTMOV >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR F.EFDTMOV < DATE(pDataFim) + INTERVAL 1 DAY)
+     ORDER BY F.EFDTMOV, F.EFNROPER, F.EFNRPARC, F.EFID;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Cessões
+-- ---------------------------------------------------------------------------------------------
+
+-- Contratos cedidos: data base da operação e data da cessão nos períodos; QTDPARCVENCIDAS = parcelas cedidas em aberto
+-- vencidas até pDataAtual.
+DROP PROCEDURE IF EXISTS JD_SP_RL_CONTRATOS_CEDIDOS_V15 //
+CREATE PROCEDURE JD_SP_RL_CONTRATOS_CEDIDOS_V15(IN pCodigoModalidade INT, IN pCodigoFIDC INT, IN pNumeroCessao VARCHAR(20),
+                                                IN pListaEmpregador VARCHAR(4000), IN pDataBaseIni DATETIME,
+                                                IN pDataBaseFim DATETIME, IN pDataCessaoIni DATETIME,
+                                                IN pDataCessaoFim DATETIME, IN pDataAtual DATETIME)
+BEGIN
+    SELECT CO.CONRCESS, CS.CSDTCESS, CS.CSCODFIDC, FI.FINOMEFIDC, CO.CONROPER, CO.CONRSEQ, O.OPDTBASE, C.CLCPF,
+           C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, O.OPQTDPARC, O.OPVLRPARC, CO.COVLRCED, CO.COQTDPARCCED,
+           CO.CODTRECOMPRA,
+           (SELECT COUNT(*) FROM CESSAO_PARCELAS CP JOIN PARCELAS P ON P.PANROPER = CP.CPNROPER AND P.PANRPARC = CP.CPNRPARC
+             WHERE CP.CPNRCESS = CO.CONRCESS AND CP.CPNROPER = CO.CONROPER AND CP.CPNRSEQ = CO.CONRSEQ
+               AND P.PADTLIQ IS NULL AND P.PADTVCTO < DATE(pDataAtual)) AS QTDPARCVENCIDAS
+      FROM CESSAO_OPERACAO CO
+      JOIN CESSAO CS ON CS.CSNRCESS = CO.CONRCESS
+      JOIN OPERACAO O ON O.OPNROPER = CO.CONROPER
+      LEFT JOIN FIDC FI ON FI.FICODFIDC = CS.CSCODFIDC
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoFIDC, 0) = 0 OR CS.CSCODFIDC = pCodigoFIDC)
+       AND (IFNULL(pNumeroCessao, '') = '' OR CO.CONRCESS = pNumeroCessao)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataBaseIni IS NULL OR pDataBaseIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDataBaseIni))
+       AND (pDataBaseFim IS NULL OR pDataBaseFim < '1900-01-01' OR O.OPDTBASE < DATE(pDataBaseFim) + INTERVAL 1 DAY)
+       AND (pDataCessaoIni IS NULL OR pDataCessaoIni < '1900-01-01' OR CS.CSDTCESS >= DATE(pDataCessaoIni))
+       AND (pDataCessaoFim IS NULL OR pDataCessaoFim < '1900-01-01' OR CS.CSDTCESS < DATE(pDataCessaoFim) + INTERVAL 1 DAY)
+     ORDER BY CO.CONRCESS, CO.CONROPER, CO.CONRSEQ;
+END //
+
+-- Parcelas cedidas: mesmos filtros; DIASATRASO das parcelas em aberto vencidas até pDataAtual.
+DROP PROCEDURE IF EXISTS JD_SP_RL_PARCELAS_CEDIDAS_V13 //
+CREATE PROCEDURE JD_SP_RL_PARCELAS_CEDIDAS_V13(IN pCodigoModalidade INT, IN pCodigoFIDC INT, IN pNumeroCessao VARCHAR(20),
+                                               IN pListaEmpregador VARCHAR(4000), IN pDataBaseIni DATETIME,
+                                               IN pDataBaseFim DATETIME, IN pDataCessaoIni DATETIME,
+                                               IN pDataCessaoFim DATETIME, IN pDataAtual DATETIME)
+BEGIN
+    SELECT CP.CPNRCESS, CS.CSDTCESS, CS.CSCODFIDC, FI.FINOMEFIDC, CP.CPNROPER, CP.CPNRSEQ, CP.CPNRPARC, CP.CPDTVCTO,
+           CP.CPVLRCED, P.PAVLRPR + P.PAVLRJR AS VLRPARCELA, COALESCE(P.PADTLIQ, CAST('2079-02-02' AS DATETIME)) AS PADTLIQ, CP.CPDTRECOMPRA,
+           IF(P.PADTLIQ IS NULL AND P.PADTVCTO < DATE(pDataAtual), DATEDIFF(DATE(pDataAtual), P.PADTVCTO), 0) AS DIASATRASO,
+           O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP
+      FROM CESSAO_PARCELAS CP
+      JOIN CESSAO CS ON CS.CSNRCESS = CP.CPNRCESS
+      JOIN OPERACAO O ON O.OPNROPER = CP.CPNROPER
+      LEFT JOIN PARCELAS P ON P.PANROPER = CP.CPNROPER AND P.PANRPARC = CP.CPNRPARC
+      LEFT JOIN FIDC FI ON FI.FICODFIDC = CS.CSCODFIDC
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pCodigoFIDC, 0) = 0 OR CS.CSCODFIDC = pCodigoFIDC)
+       AND (IFNULL(pNumeroCessao, '') = '' OR CP.CPNRCESS = pNumeroCessao)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+       AND (pDataBaseIni IS NULL OR pDataBaseIni < '1900-01-01' OR O.OPDTBASE >= DATE(pDataBaseIni))
+       AND (pDataBaseFim IS NULL OR pDataBaseFim < '1900-01-01' OR O.OPDTBASE < DATE(pDataBaseFim) + INTERVAL 1 DAY)
+       AND (pDataCessaoIni IS NULL OR pDataCessaoIni < '1900-01-01' OR CS.CSDTCESS >= DATE(pDataCessaoIni))
+       AND (pDataCessaoFim IS NULL OR pDataCessaoFim < '1900-01-01' OR CS.CSDTCESS < DATE(pDataCessaoFim) + INTERVAL 1 DAY)
+     ORDER BY CP.CPNRCESS, CP.CPNROPER, CP.CPNRSEQ, CP.CPNRPARC;
+END //
+
+-- Operações enviadas à VortX no período (CVDTHRINC); pTipoLancamento = CSTPLNC da cessão ('O'/'P'; vazio = todos).
+DROP PROCEDURE IF EXISTS JD_SP_RL_CONTRATOS_CEDIDOS_VORTX_V3 //
+CREATE PROCEDURE JD_SP_RL_CONTRATOS_CEDIDOS_VORTX_V3(IN pTipoLancamento VARCHAR(3), IN pDataIni DATETIME, IN pDataFim DATETIME)
+BEGIN
+    SELECT V.CVNRCESS, CS.CSTPLNC, CS.CSDTCESS, V.CVNROPER, V.CVNRSEQ, V.CVDTHRINC, V.CVSTATUS, V.CVIDUNICO, V.CVMENSAGEM,
+           CO.COVLRCED, O.OPDTBASE, C.CLCPF, C.CLNOMECLI
+      FROM CESSAO_VORTX V
+      LEFT JOIN CESSAO CS ON CS.CSNRCESS = V.CVNRCESS
+      LEFT JOIN CESSAO_OPERACAO CO ON CO.CONRCESS = V.CVNRCESS AND CO.CONROPER = V.CVNROPER AND CO.CONRSEQ = V.CVNRSEQ
+      LEFT JOIN OPERACAO O ON O.OPNROPER = V.CVNROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+     WHERE (IFNULL(pTipoLancamento, '') = '' OR CS.CSTPLNC = pTipoLancamento)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR V.CVDTHRINC >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR V.CVDTHRINC < DATE(pDataFim) + INTERVAL 1 DAY)
+     ORDER BY V.CVDTHRINC, V.CVID;
+END //
+
+-- Operações enviadas à MCC no período (CMDTHRINC); mesmos filtros da VortX.
+DROP PROCEDURE IF EXISTS JD_SP_RL_CONTRATOS_CEDIDOS_MCC //
+CREATE PROCEDURE JD_SP_RL_CONTRATOS_CEDIDOS_MCC(IN pTipoLancamento VARCHAR(3), IN pDataIni DATETIME, IN pDataFim DATETIME)
+BEGIN
+    SELECT X.CMNRCESS, CS.CSTPLNC, CS.CSDTCESS, X.CMNROPER, X.CMNRSEQ, X.CMDTHRINC, X.CMSTATUS, X.CMIDUNICO, X.CMMENSAGEM,
+           CO.COVLRCED, O.OPDTBASE, C.CLCPF, C.CLNOMECLI
+      FROM CESSAO_MCC X
+      LEFT JOIN CESSAO CS ON CS.CSNRCESS = X.CMNRCESS
+      LEFT JOIN CESSAO_OPERACAO CO ON CO.CONRCESS = X.CMNRCESS AND CO.CONROPER = X.CMNROPER AND CO.CONRSEQ = X.CMNRSEQ
+      LEFT JOIN OPERACAO O ON O.OPNROPER = X.CMNROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+     WHERE (IFNULL(pTipoLancamento, '') = '' OR CS.CSTPLNC = pTipoLancamento)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR X.CMDTHRINC >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR X.CMDTHRINC < DATE(pDataFim) + INTERVAL 1 DAY)
+     ORDER BY X.CMDTHRINC, X.CMID;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Posição da carteira numa data de referência: parcelas de operações com data base até a data, em aberto ao fim dela.
+-- Cedida na data: parcela em CESSAO_PARCELAS de cessão feita até a data e não recomprada até ela.
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_V17 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_V17(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                          IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT O.OPCODEMPR, E.EMNOMEEMP, COUNT(DISTINCT O.OPNROPER) AS QTDCONTRATOS, COUNT(*) AS QTDPARCELAS,
+           SUM(P.PAVLRPR + P.PAVLRJR) AS VLRCARTEIRA,
+           SUM(IF(P.PADTVCTO < DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRVENCIDO,
+           SUM(IF(P.PADTVCTO >= DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRAVENCER
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY O.OPCODEMPR, E.EMNOMEEMP
+     ORDER BY O.OPCODEMPR;
+END //
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_CEDIDO_V19 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_CEDIDO_V19(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                                 IN pCodigoFIDC INT, IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT CS.CSCODFIDC, FI.FINOMEFIDC, O.OPCODEMPR, E.EMNOMEEMP, COUNT(DISTINCT O.OPNROPER) AS QTDCONTRATOS,
+           COUNT(*) AS QTDPARCELAS, SUM(P.PAVLRPR + P.PAVLRJR) AS VLRCARTEIRA, SUM(CP.CPVLRCED) AS VLRCEDIDO,
+           SUM(IF(P.PADTVCTO < DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRVENCIDO,
+           SUM(IF(P.PADTVCTO >= DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRAVENCER
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      JOIN CESSAO_PARCELAS CP ON CP.CPNROPER = P.PANROPER AND CP.CPNRPARC = P.PANRPARC
+      JOIN CESSAO CS ON CS.CSNRCESS = CP.CPNRCESS
+      LEFT JOIN FIDC FI ON FI.FICODFIDC = CS.CSCODFIDC
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND CS.CSDTCESS < vFim AND (CP.CPDTRECOMPRA IS NULL OR CP.CPDTRECOMPRA >= vFim)
+       AND (IFNULL(pCodigoFIDC, 0) = 0 OR CS.CSCODFIDC = pCodigoFIDC)
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY CS.CSCODFIDC, FI.FINOMEFIDC, O.OPCODEMPR, E.EMNOMEEMP
+     ORDER BY CS.CSCODFIDC, O.OPCODEMPR;
+END //
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_NAOCEDIDO_V18 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_EMPREGADOR_NAOCEDIDO_V18(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                                    IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT O.OPCODEMPR, E.EMNOMEEMP, COUNT(DISTINCT O.OPNROPER) AS QTDCONTRATOS, COUNT(*) AS QTDPARCELAS,
+           SUM(P.PAVLRPR + P.PAVLRJR) AS VLRCARTEIRA,
+           SUM(IF(P.PADTVCTO < DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRVENCIDO,
+           SUM(IF(P.PADTVCTO >= DATE(pDataReferencia), P.PAVLRPR + P.PAVLRJR, 0)) AS VLRAVENCER
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND NOT EXISTS (SELECT 1 FROM CESSAO_PARCELAS CP JOIN CESSAO CS ON CS.CSNRCESS = CP.CPNRCESS
+                        WHERE CP.CPNROPER = P.PANROPER AND CP.CPNRPARC = P.PANRPARC
+                          AND CS.CSDTCESS < vFim AND (CP.CPDTRECOMPRA IS NULL OR CP.CPDTRECOMPRA >= vFim))
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY O.OPCODEMPR, E.EMNOMEEMP
+     ORDER BY O.OPCODEMPR;
+END //
+
+-- Vencidos: por operação, as parcelas em aberto ao fim da data de referência com vencimento anterior a ela.
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_V11 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_V11(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                        IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP,
+           COUNT(*) AS QTDPARCVENCIDAS, SUM(P.PAVLRPR + P.PAVLRJR) AS VLRVENCIDO, MIN(P.PADTVCTO) AS DTVCTOANTIGO,
+           DATEDIFF(DATE(pDataReferencia), MIN(P.PADTVCTO)) AS DIASATRASO
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim) AND P.PADTVCTO < DATE(pDataReferencia)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP
+     ORDER BY O.OPCODEMPR, O.OPNROPER;
+END //
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_CEDIDO_V13 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_CEDIDO_V13(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                               IN pCodigoFIDC INT, IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT CS.CSCODFIDC, FI.FINOMEFIDC, CP.CPNRCESS, O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR,
+           E.EMNOMEEMP, O.OPCODMDOP, COUNT(*) AS QTDPARCVENCIDAS, SUM(P.PAVLRPR + P.PAVLRJR) AS VLRVENCIDO,
+           SUM(CP.CPVLRCED) AS VLRCEDIDO, MIN(P.PADTVCTO) AS DTVCTOANTIGO,
+           DATEDIFF(DATE(pDataReferencia), MIN(P.PADTVCTO)) AS DIASATRASO
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      JOIN CESSAO_PARCELAS CP ON CP.CPNROPER = P.PANROPER AND CP.CPNRPARC = P.PANRPARC
+      JOIN CESSAO CS ON CS.CSNRCESS = CP.CPNRCESS
+      LEFT JOIN FIDC FI ON FI.FICODFIDC = CS.CSCODFIDC
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim) AND P.PADTVCTO < DATE(pDataReferencia)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND CS.CSDTCESS < vFim AND (CP.CPDTRECOMPRA IS NULL OR CP.CPDTRECOMPRA >= vFim)
+       AND (IFNULL(pCodigoFIDC, 0) = 0 OR CS.CSCODFIDC = pCodigoFIDC)
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY CS.CSCODFIDC, FI.FINOMEFIDC, CP.CPNRCESS, O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR,
+              E.EMNOMEEMP, O.OPCODMDOP
+     ORDER BY CS.CSCODFIDC, O.OPCODEMPR, O.OPNROPER;
+END //
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_NAOCEDIDO_V11 //
+CREATE PROCEDURE JD_SP_RL_POSICAO_CARTEIRA_VENCIDOS_NAOCEDIDO_V11(IN pCodigoModalidade INT, IN pListaEmpregador VARCHAR(4000),
+                                                                  IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP,
+           COUNT(*) AS QTDPARCVENCIDAS, SUM(P.PAVLRPR + P.PAVLRJR) AS VLRVENCIDO, MIN(P.PADTVCTO) AS DTVCTOANTIGO,
+           DATEDIFF(DATE(pDataReferencia), MIN(P.PADTVCTO)) AS DIASATRASO
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim) AND P.PADTVCTO < DATE(pDataReferencia)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND NOT EXISTS (SELECT 1 FROM CESSAO_PARCELAS CP JOIN CESSAO CS ON CS.CSNRCESS = CP.CPNRCESS
+                        WHERE CP.CPNROPER = P.PANROPER AND CP.CPNRPARC = P.PANRPARC
+                          AND CS.CSDTCESS < vFim AND (CP.CPDTRECOMPRA IS NULL OR CP.CPDTRECOMPRA >= vFim))
+       AND (IFNULL(pCodigoModalidade, 0) = 0 OR O.OPCODMDOP = pCodigoModalidade)
+       AND (IFNULL(pListaEmpregador, '') = '' OR FIND_IN_SET(O.OPCODEMPR, REPLACE(pListaEmpregador, ';', ',')) > 0)
+     GROUP BY O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP
+     ORDER BY O.OPCODEMPR, O.OPNROPER;
+END //
+
+-- Contratos ativos na data de referência: data base até ela, não liquidados até o fim dela, não estornados.
+DROP PROCEDURE IF EXISTS JD_SP_RL_CONTRATOS_ATIVOS //
+CREATE PROCEDURE JD_SP_RL_CONTRATOS_ATIVOS(IN pDataReferencia DATETIME)
+BEGIN
+    DECLARE vFim DATETIME DEFAULT DATE(pDataReferencia) + INTERVAL 1 DAY;
+    SELECT O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, O.OPQTDPARC,
+           O.OPVLRPARC, O.OPVLRFIN, COUNT(P.PANRPARC) AS QTDPARCABERTO, COALESCE(SUM(P.PAVLRPR + P.PAVLRJR), 0) AS VLRABERTO
+      FROM OPERACAO O
+      LEFT JOIN PARCELAS P ON P.PANROPER = O.OPNROPER AND (P.PADTLIQ IS NULL OR P.PADTLIQ >= vFim)
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE O.OPDTBASE < vFim AND (O.OPDTLIQ IS NULL OR O.OPDTLIQ >= vFim)
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+     GROUP BY O.OPNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, O.OPCODEMPR, E.EMNOMEEMP, O.OPCODMDOP, O.OPQTDPARC,
+              O.OPVLRPARC, O.OPVLRFIN
+     ORDER BY O.OPNROPER;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Dock: conciliação das linhas monetárias da data com o cadastro de portadores (mesmo CPF, arquivo até a data).
+-- CONCILIADO 'S' quando há portador.
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_ANALITICO //
+CREATE PROCEDURE JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_ANALITICO(IN pDataReferencia DATETIME)
+BEGIN
+    SELECT DM.DMIDARQ, DM.DMNRLINHA, DM.DMDTARQ, DM.DMCPF, DP.DPNOME, DP.DPNRCARTAO, DM.DMTPDOC, DM.DMNRCONTROLE,
+           DM.DMVALOR, DM.DMNRPARCELAS, DM.DMVLRPARCELAS, DM.DMNOMEESTAB, IF(DP.DPCPF IS NULL, 'N', 'S') AS CONCILIADO
+      FROM DOCK_MONETARIO DM
+      LEFT JOIN (SELECT DPCPF, MAX(DPNOME) AS DPNOME, MAX(DPNRCARTAO) AS DPNRCARTAO FROM DOCK_PORTADOR
+                  WHERE DPDTARQ < DATE(pDataReferencia) + INTERVAL 1 DAY GROUP BY DPCPF) DP ON DP.DPCPF = DM.DMCPF
+     WHERE DM.DMDTARQ >= DATE(pDataReferencia) AND DM.DMDTARQ < DATE(pDataReferencia) + INTERVAL 1 DAY
+     ORDER BY DM.DMIDARQ, DM.DMNRLINHA;
+END //
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_SINTETICO //
+CREATE PROCEDURE JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_SINTETICO(IN pDataReferencia DATETIME)
+BEGIN
+    SELECT DATE(DM.DMDTARQ) AS DMDTARQ, IF(DP.DPCPF IS NULL, 'N', 'S') AS CONCILIADO, COUNT(*) AS QTDLINHAS,
+           SUM(DM.DMVALOR) AS DMVALOR
+      FROM DOCK_MONETARIO DM
+      LEFT JOIN (SELECT DISTINCT DPCPF FROM DOCK_PORTADOR
+                  WHERE DPDTARQ < DATE(pDataReferencia) + INTERVAL 1 DAY) DP ON DP.DPCPF = DM.DMCPF
+     WHERE DM.DMDTARQ >= DATE(pDataReferencia) AND DM.DMDTARQ < DATE(pDataReferencia) + INTERVAL 1 DAY
+     GROUP BY DATE(DM.DMDTARQ), IF(DP.DPCPF IS NULL, 'N', 'S')
+     ORDER BY CONCILIADO;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Ocorrências lançadas (data do lançamento no período; lista "a;b;" de ocorrências, vazia = todas) e seguro
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS JD_SP_RL_OCORRENCIAS_LANCADAS_V4 //
+CREATE PROCEDURE JD_SP_RL_OCORRENCIAS_LANCADAS_V4(IN pDataIni DATETIME, IN pDataFim DATETIME, IN pListaOcorrencia VARCHAR(4000))
+BEGIN
+    SELECT L.OLCODIGO, L.OLCODOCORRENCIA, OC.OCDESCRICAO, L.OLNROPER, L.OLNRPARC, L.OLDTLANC, L.OLDTOCOR, L.OLOBS,
+           L.OLCODUSU, U.USLOGIN, C.CLCPF, C.CLNOMECLI
+      FROM OCORRENCIA_LANCAMENTO L
+      JOIN OCORRENCIA OC ON OC.OCCODIGO = L.OLCODOCORRENCIA
+      LEFT JOIN USUARIO U ON U.USCODUSU = L.OLCODUSU
+      LEFT JOIN OPERACAO O ON O.OPNROPER = L.OLNROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+     WHERE (IFNULL(pListaOcorrencia, '') = '' OR FIND_IN_SET(L.OLCODOCORRENCIA, REPLACE(pListaOcorrencia, ';', ',')) > 0)
+       AND (pDataIni IS NULL OR pDataIni < '1900-01-01' OR L.OLDTLANC >= DATE(pDataIni))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR L.OLDTLANC < DATE(pDataFim) + INTERVAL 1 DAY)
+     ORDER BY L.OLDTLANC, L.OLCODIGO;
+END //
+
+-- Produção de seguro: seguros com início de vigência no período.
+DROP PROCEDURE IF EXISTS JD_SP_RL_PRODUCAO_SEGURO_V1 //
+CREATE PROCEDURE JD_SP_RL_PRODUCAO_SEGURO_V1(IN pDataInicial DATETIME, IN pDataFinal DATETIME)
+BEGIN
+    SELECT S.SGNROPER, O.OPDTBASE, C.CLCPF, C.CLNOMECLI, C.CLDTNASC, C.CLSEXO, S.SGDTINI, S.SGDTFIM, S.SGVLRPREMIO,
+           S.SGSTATUS, S.SGDTCANC, O.OPQTDPARC, O.OPVLRFIN
+      FROM SEGURO S
+      LEFT JOIN OPERACAO O ON O.OPNROPER = S.SGNROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+     WHERE (pDataInicial IS NULL OR pDataInicial < '1900-01-01' OR S.SGDTINI >= DATE(pDataInicial))
+       AND (pDataFinal IS NULL OR pDataFinal < '1900-01-01' OR S.SGDTINI < DATE(pDataFinal) + INTERVAL 1 DAY)
+     ORDER BY S.SGDTINI, S.SGNROPER;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Remessa 3044 (chamada por nome: DTSALDO, DTINI): eventos das operações de DTINI até DTSALDO.
+-- TPEVENTO 'C' contratação (data base, valor financiado); 'M' movimento de parcela do extrato (EXCODMOV, EXVLRMOV).
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS JD_SP_REM3044_CONSULTA_EVENTOS_V5 //
+CREATE PROCEDURE JD_SP_REM3044_CONSULTA_EVENTOS_V5(IN DTSALDO DATETIME, IN DTINI DATETIME)
+BEGIN
+    SELECT EV.* FROM (
+        SELECT O.OPNROPER, 0 AS NRPARC, O.OPDTBASE AS DTEVENTO, 'C' AS TPEVENTO, 0 AS CODMOV, O.OPVLRFIN AS VLREVENTO,
+               C.CLCPF, O.OPCODMDOP, M.MOCODMDCIP, 0 AS EXID
+          FROM OPERACAO O
+          LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+          LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+         WHERE O.OPDTBASE >= DATE(DTINI) AND O.OPDTBASE < DATE(DTSALDO) + INTERVAL 1 DAY
+        UNION ALL
+        SELECT O.OPNROPER, X.EXNRPARC, X.EXDTMOV, 'M', X.EXCODMOV, X.EXVLRMOV, C.CLCPF, O.OPCODMDOP, M.MOCODMDCIP, X.EXID
+          FROM EXTRATO_MOVIMENTACAO X
+          JOIN OPERACAO O ON O.OPNROPER = X.EXNROPER
+          LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+          LEFT JOIN MODALIDADE M ON M.MOCODMD = O.OPCODMDOP
+         WHERE X.EXDTMOV >= DATE(DTINI) AND X.EXDTMOV < DATE(DTSALDO) + INTERVAL 1 DAY
+    ) EV
+    ORDER BY EV.DTEVENTO, EV.OPNROPER, EV.NRPARC, EV.EXID;
+END //
+
+-- ---------------------------------------------------------------------------------------------
+-- Remessa de consignação: parcelas em aberto do empregador com vencimento no período; pIdConvenio (0 = todos) exige
+-- o empregador no convênio de conciliação (CONVENIO_CONCILIACAO_EMPREGADOR, de 90_externos.sql).
+-- ---------------------------------------------------------------------------------------------
+
+DROP PROCEDURE IF EXISTS IXTEREN_SP_REMCONSIG_CONSULTA_PARCELAS_V11 //
+CREATE PROCEDURE IXTEREN_SP_REMCONSIG_CONSULTA_PARCELAS_V11(IN pCodigoEmpregador INT, IN pDataInicio DATETIME,
+                                                            IN pDataFim DATETIME, IN pIdConvenio INT)
+BEGIN
+    SELECT P.PANROPER, P.PANRPARC, P.PADTVCTO, P.PAVLRPR + P.PAVLRJR AS VLRPARCELA, O.OPCODEMPR, E.EMNOMEEMP, E.EMCNPJ,
+           O.OPCODORGAO, O.OPOPERCONS, O.OPADE, C.CLCPF, C.CLNOMECLI, C.CLNRBENEF
+      FROM PARCELAS P
+      JOIN OPERACAO O ON O.OPNROPER = P.PANROPER
+      LEFT JOIN CLIENTE C ON C.CLCODCLI = O.OPCODCLI
+      LEFT JOIN EMPREGADOR E ON E.EMCODEMPR = O.OPCODEMPR
+     WHERE P.PADTLIQ IS NULL
+       AND COALESCE(O.OPESTORNO, 'N') NOT IN ('S', 'C')
+       AND O.OPCODEMPR = pCodigoEmpregador
+       AND (pDataInicio IS NULL OR pDataInicio < '1900-01-01' OR P.PADTVCTO >= DATE(pDataInicio))
+       AND (pDataFim IS NULL OR pDataFim < '1900-01-01' OR P.PADTVCTO < DATE(pDataFim) + INTERVAL 1 DAY)
+       AND (IFNULL(pIdConvenio, 0) = 0 OR EXISTS (SELECT 1 FROM CONVENIO_CONCILIACAO_EMPREGADOR CE
+                                                   WHERE CE.IdConvenioConciliacao = pIdConvenio
+                                                     AND CE.EmpregadorId = O.OPCODEMPR))
+     ORDER BY P.PADTVCTO, P.PANROPER, P.PANRPARC;
+END //
+
+DELIMITER ;
