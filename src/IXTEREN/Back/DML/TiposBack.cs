@@ -46,8 +46,7 @@ namespace IXTEREN.Back.DML
         }
 
         /// <summary>
-        /// Códigos (inteiro, ARTPARQ): 1 Aquisicao, 2 Baixa, 3 Cessao, 4 Recompra,
-        /// 5 RetornoEmpregador, 6 DockMonetario, 7 DockPortador.
+        /// Códigos (inteiro, ARTPARQ): 1 Aquisicao, 2 Baixa, 3 Cessao, 5 RetornoEmpregador.
         /// Arquivos que o back office processa pelo id do arquivo.
         /// </summary>
         public enum TipoArquivo
@@ -55,10 +54,7 @@ namespace IXTEREN.Back.DML
             Aquisicao = 1,
             Baixa = 2,
             Cessao = 3,
-            Recompra = 4,
-            RetornoEmpregador = 5,
-            DockMonetario = 6,
-            DockPortador = 7
+            RetornoEmpregador = 5
         }
 
         /// <summary>
@@ -181,8 +177,6 @@ namespace IXTEREN.Back.DML
         /// </summary>
         public enum TipoEndereco
         {
-            Residencial,
-            Comercial
         }
 
         /// <summary>
