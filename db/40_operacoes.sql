@@ -705,8 +705,8 @@ BEGIN
      ORDER BY PADTLIQ, PANROPER, PANRPARC;
 END //
 
--- Movimentos de liquidação da operação que podem ser estornados: os do extrato com histórico financeiro
--- (EXCODHFIN), ainda não estornados nem cancelados; o histórico de estorno é o vinculado ao da baixa (HFCODMOVLNC).
+-- Movimentos de liquidação da operação que podem ser estornados: as baixas do extrato (EXCODMOV 3 e 4) com histórico
+-- financeiro (EXCODHFIN), ainda não estornadas nem canceladas; o histórico de estorno é o vinculado ao da baixa (HFCODMOVLNC).
 DROP PROCEDURE IF EXISTS JD_SP_PARCELAS_CONSULTA_ESTORNO //
 CREATE PROCEDURE JD_SP_PARCELAS_CONSULTA_ESTORNO(IN pNumeroContrato VARCHAR(20))
 BEGIN
@@ -716,7 +716,7 @@ BEGIN
       FROM EXTRATO_MOVIMENTACAO
       LEFT JOIN HISTFIN HB ON HB.HFCODMOV = EXCODHFIN
       LEFT JOIN HISTFIN HE ON HE.HFCODMOV = HB.HFCODMOVLNC
-     WHERE EXNROPER = pNumeroContrato AND IFNULL(EXCODHFIN, 0) <> 0
+     WHERE EXNROPER = pNumeroContrato AND EXCODMOV IN (3, 4) AND IFNULL(EXCODHFIN, 0) <> 0
        AND IFNULL(EXESTORNADO, 'N') = 'N' AND IFNULL(EXCANCELADO, 'N') = 'N'
      ORDER BY EXNRPARC, EXCNTRL, EXID;
 END //

@@ -273,8 +273,9 @@ BEGIN
 END //
 
 -- Cancela a movimentação de baixa pControle da parcela como se não tivesse havido: devolve os saldos, desfaz a
--- liquidação, marca o movimento cancelado (com o motivo) e apaga o seu lançamento no extrato financeiro. Devolve
--- TMCODERRO (0 = ok) e TMDESCERRO. pNumeroBoleto e pDataLancamento não têm uso aqui.
+-- liquidação, marca o movimento cancelado (com o motivo) e apaga o seu lançamento no extrato financeiro; se a parcela
+-- estava liquidada, a operação deixa de contá-la. Devolve TMCODERRO (0 = ok) e TMDESCERRO. pNumeroBoleto e
+-- pDataLancamento não têm uso aqui.
 DROP PROCEDURE IF EXISTS JD_SP_EXMOV_CancelarMovimentacao_V7 //
 CREATE PROCEDURE JD_SP_EXMOV_CancelarMovimentacao_V7(IN pNumeroContrato VARCHAR(20), IN pNumeroParcela INT, IN pControle INT,
                                                      IN pNumeroBoleto INT, IN pMotivo VARCHAR(200), IN pCodigoUsuario INT,
@@ -283,6 +284,7 @@ BEGIN
     DECLARE vCodErro INT DEFAULT 0;
     DECLARE vDescErro VARCHAR(200) DEFAULT '';
     DECLARE vIdMov, vCodMov INT;
+    DECLARE vDtLiq DATETIME;
     DECLARE vValor, vPR, vJR, vMR, vMLT, vIOC, vRAP DOUBLE;
 
     cancelamento: BEGIN
@@ -300,6 +302,7 @@ BEGIN
         IF vCodMov NOT IN (3, 4) OR EXISTS (SELECT 1 FROM EXTRATO_MOVIMENTACAO WHERE EXID = vIdMov AND EXESTORNADO = 'S') THEN
             SET vCodErro = 3, vDescErro = 'Somente movimentação de baixa não estornada pode ser cancelada!'; LEAVE cancelamento;
         END IF;
+        SELECT PADTLIQ INTO vDtLiq FROM PARCELAS WHERE PANROPER = pNumeroContrato AND PANRPARC = pNumeroParcela FOR UPDATE;
 
         UPDATE PARCELAS
            SET PAVLRPAGO = COALESCE(PAVLRPAGO, 0) - vValor, PADTLIQ = NULL,
@@ -313,7 +316,7 @@ BEGIN
 
         DELETE FROM EXTRATO_FINANCEIRO WHERE EFNROPER = pNumeroContrato AND EFNRPARC = pNumeroParcela AND EFCNTRL = pControle;
 
-        IF vCodMov = 3 THEN
+        IF vDtLiq IS NOT NULL THEN
             UPDATE OPERACAO SET OPPARCLIQ = GREATEST(COALESCE(OPPARCLIQ, 0) - 1, 0), OPDTLIQ = NULL
              WHERE OPNROPER = pNumeroContrato;
         END IF;

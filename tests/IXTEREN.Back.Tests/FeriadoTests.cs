@@ -51,18 +51,34 @@ namespace IXTEREN.Back.Tests
 
     public class DiaUtilTests
     {
+        /// <summary>
+        /// DiaUtil guarda os feriados da primeira consulta: os de todos os testes entram antes dela.
+        /// Segunda-feira, 23/04/2040, e sábado, 29/10/2783, são feriados.
+        /// </summary>
+        static DiaUtilTests()
+        {
+            BoFeriado bo = new BoFeriado();
+            foreach (DateTime data in new[] { new DateTime(2040, 4, 23), new DateTime(2783, 10, 29) })
+            {
+                bo.ExcluirFeriado(data);
+                bo.IncluirFeriado(data, "Feriado de teste");
+            }
+        }
+
         [Fact]
         public void DiasUteisPulamFimDeSemanaEFeriado()
         {
-            // Segunda-feira, 23/04/2040, é feriado.
-            BoFeriado bo = new BoFeriado();
-            bo.ExcluirFeriado(new DateTime(2040, 4, 23));
-            bo.IncluirFeriado(new DateTime(2040, 4, 23), "Feriado de teste");
-
             Assert.Equal(4, DiaUtil.QuantidadeDeDiasUteis(new DateTime(2040, 4, 20), new DateTime(2040, 4, 27)));
             Assert.Equal(new DateTime(2040, 4, 24), DiaUtil.ProximoDiaUtil(new DateTime(2040, 4, 21)));
             Assert.Equal(new DateTime(2040, 4, 20), DiaUtil.AnteriorDiaUtil(new DateTime(2040, 4, 23)));
             Assert.Equal(new DateTime(2040, 4, 24), DiaUtil.SomaDiasUteis(new DateTime(2040, 4, 20), 1));
+        }
+
+        [Fact]
+        public void FeriadoNoSabadoNaoContaDuasVezes()
+        {
+            Assert.Equal(5, DiaUtil.QuantidadeDeDiasUteis(new DateTime(2783, 10, 24), new DateTime(2783, 10, 31)));
+            Assert.Equal(new DateTime(2783, 10, 31), DiaUtil.SomaDiasUteis(new DateTime(2783, 10, 24), 5));
         }
     }
 }

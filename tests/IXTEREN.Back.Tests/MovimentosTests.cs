@@ -144,6 +144,21 @@ namespace IXTEREN.Back.Tests
         }
 
         [Fact]
+        public void EstornoNaoFicaNaConsultaDeParcelasAEstornar()
+        {
+            string operacao = Movimento.NovaOperacao(2);
+            Movimento.Baixar(operacao, Movimento.NovoHistorico(), Movimento.Parcela(1, 100), Movimento.Parcela(2, 100));
+            int estorno = Movimento.NovoHistorico();
+            Parcelas parcelas = new Parcelas();
+            for (int i = 1; i <= 2; i++)
+                parcelas.Add(new Parcela { NumeroParcela = i, HistoricoFinanceiroEstorno = new HistoricoFinanceiro { Codigo = estorno } });
+
+            new BoEstornoParcela().EstornarParcelas(operacao, parcelas, Movimento.DataBaixa.AddDays(1), 7, false);
+
+            Assert.Null(new BoParcela().ConsultarParcelasEstorno(operacao));
+        }
+
+        [Fact]
         public void EstornoDaOperacaoLancaEstornoCancelaSeguroEDepoisERecusado()
         {
             string operacao = Movimento.NovaOperacao(1);
@@ -194,6 +209,22 @@ namespace IXTEREN.Back.Tests
             Assert.Equal(0L, BancoTeste.Valor("SELECT COUNT(*) FROM EXTRATO_FINANCEIRO WHERE EFNROPER = @p0", operacao));
             Exception erro = Assert.Throws<Exception>(() => bo.CancelarMovimentoParcelas(operacao, new Parcelas { movimento }, "De novo", 7, false));
             Assert.Equal("Erro no Cancelamento de Movimentação da parcela 1. Movimentação não localizada!", erro.Message);
+        }
+
+        [Fact]
+        public void CancelarOParcialDeParcelaLiquidadaReabreAOperacao()
+        {
+            string operacao = Movimento.NovaOperacao(1);
+            int historico = Movimento.NovoHistorico();
+            Movimento.Baixar(operacao, historico, Movimento.Parcela(1, 30, TipoMovimentoBaixa.Parcial));
+            Movimento.Baixar(operacao, historico, Movimento.Parcela(1, 71));
+
+            new BoCancelamentoMovimentacao().CancelarMovimentoParcelas(operacao, new Parcelas { new Parcela { NumeroParcela = 1, Controle = 2 } }, "Parcial indevido", 7, false);
+
+            Assert.Equal(30.0, Movimento.Coluna("PASLDXPR + PASLDXJR", operacao, 1));
+            Assert.Equal(DBNull.Value, Movimento.Coluna("PADTLIQ", operacao, 1));
+            Assert.Equal(0, BancoTeste.Valor("SELECT OPPARCLIQ FROM OPERACAO WHERE OPNROPER = @p0", operacao));
+            Assert.Equal(DBNull.Value, BancoTeste.Valor("SELECT OPDTLIQ FROM OPERACAO WHERE OPNROPER = @p0", operacao));
         }
     }
 

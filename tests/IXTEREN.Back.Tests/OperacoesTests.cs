@@ -285,7 +285,7 @@ namespace IXTEREN.Back.Tests
             DateTime liquidacao = new DateTime(2090, 1, 1).AddDays(BancoTeste.Numero() % 5000);
             // A baixa (área de movimentos) liquida a parcela 1 e grava o movimento no extrato.
             BancoTeste.Executar("UPDATE PARCELAS SET PADTLIQ = @p1, PADTPAG = @p1, PAVLRPAGO = 100, PACODHFIN = @p2 WHERE PANROPER = @p0 AND PANRPARC = 1;" +
-                "INSERT INTO EXTRATO_MOVIMENTACAO (EXNROPER, EXNRPARC, EXCNTRL, EXCODMOV, EXDTMOV, EXVLRMOV, EXCODHFIN) VALUES (@p0, 1, 1, 0, @p1, 100, @p2)",
+                "INSERT INTO EXTRATO_MOVIMENTACAO (EXNROPER, EXNRPARC, EXCNTRL, EXCODMOV, EXDTMOV, EXVLRMOV, EXCODHFIN) VALUES (@p0, 1, 1, 3, @p1, 100, @p2)",
                 numero, liquidacao, baixa);
 
             Parcela liquidada = Assert.Single(bo.ConsultarParcelasLiquidadas(numero));
