@@ -513,7 +513,8 @@ END //
 -- Captura o arquivo de retorno do empregador do serviço pIdServico, uma linha por parcela:
 -- NROPER;NRPARC;VALOR;TPMOV;TPSIT (TPMOV 'T'/'P', TPSIT 'C'/'N', como o empregador enviou). Registra o arquivo
 -- (ARQUIVOS tipo 5 RetornoEmpregador, status 2), as linhas (ARQUIVO_DETALHE) e as confirmações (PARCELAS_CONFIRMACAO),
--- e liga o arquivo ao serviço. Retorno 1: o arquivo já foi capturado (e a captura não foi cancelada).
+-- e liga o arquivo ao serviço, tudo ou nada: um erro desfaz a captura e chega ao chamador. Retorno 1: o arquivo já
+-- foi capturado (e a captura não foi cancelada).
 DROP PROCEDURE IF EXISTS JD_SP_EMPREGADOR_CAPTURAR_PAGAMENTOS_V31 //
 CREATE PROCEDURE JD_SP_EMPREGADOR_CAPTURAR_PAGAMENTOS_V31(IN pIdServico INT, OUT RETURN_VALUE INT)
 captura: BEGIN
@@ -523,6 +524,11 @@ captura: BEGIN
     DECLARE vPos INT;
     DECLARE vNrLinha INT DEFAULT 0;
     DECLARE vIdArq INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        RESIGNAL;
+    END;
 
     SET RETURN_VALUE = 0;
     IF EXISTS (SELECT 1 FROM ARQUIVOS WHERE ARTPARQ = 5 AND ARNOMEARQ = vNome AND IFNULL(ARSTATUS, '') <> '6') THEN
@@ -536,6 +542,7 @@ captura: BEGIN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = vNome;
     END IF;
 
+    START TRANSACTION;
     INSERT INTO ARQUIVOS (ARTPARQ, ARSTATUS, ARDTCAPT, ARUSUCAPT, ARNOMEARQ, ARDTHRINI)
     SELECT 5, '2', NOW(), SELOGIN, vNome, NOW() FROM SERVICOS WHERE SEIDSERV = pIdServico;
     IF ROW_COUNT() = 0 THEN
@@ -559,6 +566,7 @@ captura: BEGIN
 
     UPDATE ARQUIVOS SET ARDTHRFIM = NOW() WHERE ARIDARQ = vIdArq;
     UPDATE SERVICOS SET SEIDARQ = vIdArq WHERE SEIDSERV = pIdServico;
+    COMMIT;
 END //
 
 -- Cancela a captura do arquivo: retira as confirmações e marca o arquivo 6 (Cancelado); o arquivo pode ser capturado
@@ -594,7 +602,7 @@ BEGIN
 END //
 
 -- Captura o arquivo de glosa do serviço pIdServico, uma linha por parcela glosada: NROPER;NRPARC;VALOR;MOTIVO.
--- Retorno 1: o arquivo já foi capturado.
+-- Tudo ou nada: um erro desfaz as linhas já gravadas e chega ao chamador. Retorno 1: o arquivo já foi capturado.
 DROP PROCEDURE IF EXISTS JD_SP_CAPTURA_GLOSA_V2 //
 CREATE PROCEDURE JD_SP_CAPTURA_GLOSA_V2(IN pIdServico INT, OUT RETURN_VALUE INT)
 captura: BEGIN
@@ -603,6 +611,11 @@ captura: BEGIN
     DECLARE vLinha TEXT;
     DECLARE vPos INT;
     DECLARE vNrLinha INT DEFAULT 0;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        RESIGNAL;
+    END;
 
     SET RETURN_VALUE = 0;
     IF EXISTS (SELECT 1 FROM GLOSA WHERE GLNOMEARQ = vNome) THEN
@@ -616,6 +629,7 @@ captura: BEGIN
         SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = vNome;
     END IF;
 
+    START TRANSACTION;
     WHILE vTexto <> '' DO
         SET vPos = LOCATE('\n', vTexto);
         SET vLinha = IF(vPos > 0, LEFT(vTexto, vPos - 1), vTexto);
@@ -628,6 +642,7 @@ captura: BEGIN
                     FN_EXT_CAMPO(vLinha, 4), NOW());
         END IF;
     END WHILE;
+    COMMIT;
 END //
 
 -- ---------------------------------------------------------------------------------------------
@@ -709,17 +724,29 @@ BEGIN
      ORDER BY DataRemessa, Id;
 END //
 
--- Muda o status da remessa mais recente do convênio; pIdArquivo 0 = mantém o arquivo da remessa.
+-- Muda o status da remessa que a consulta das pendentes dá nesse momento: a pendente (Status 1) com data de remessa até
+-- pDataAtualizacao, a mais antiga primeiro; sem pendente, a mais recente do convênio. pIdArquivo 0 = mantém o arquivo.
 DROP PROCEDURE IF EXISTS IXTEREN_BACK_CONV_UPD_STATUS_REM_V1 //
 CREATE PROCEDURE IXTEREN_BACK_CONV_UPD_STATUS_REM_V1(IN pIdConvenio INT, IN pDataAtualizacao DATETIME, IN pStatusRemessa INT,
                                                      IN pIdArquivo INT)
 BEGIN
+    DECLARE vIdRemessa INT;
+
+    SELECT Id INTO vIdRemessa FROM REMESSA_CONCILIACAO
+     WHERE IdConvenioConciliacao = pIdConvenio AND Status = 1 AND DATE(DataRemessa) <= DATE(pDataAtualizacao)
+     ORDER BY DataRemessa, Id
+     LIMIT 1;
+    IF vIdRemessa IS NULL THEN
+        SELECT Id INTO vIdRemessa FROM REMESSA_CONCILIACAO
+         WHERE IdConvenioConciliacao = pIdConvenio
+         ORDER BY AnoReferencia DESC, MesReferencia DESC, Id DESC
+         LIMIT 1;
+    END IF;
+
     UPDATE REMESSA_CONCILIACAO
        SET Status = pStatusRemessa, AtualizadoEm = pDataAtualizacao,
            ArquivoRemessaId = IF(IFNULL(pIdArquivo, 0) = 0, ArquivoRemessaId, pIdArquivo)
-     WHERE IdConvenioConciliacao = pIdConvenio
-     ORDER BY AnoReferencia DESC, MesReferencia DESC, Id DESC
-     LIMIT 1;
+     WHERE Id = vIdRemessa;
 END //
 
 DROP PROCEDURE IF EXISTS IXTEREN_BACK_CONV_INC_OCORRENCIA_V1 //

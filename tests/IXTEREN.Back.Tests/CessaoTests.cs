@@ -190,6 +190,21 @@ namespace IXTEREN.Back.Tests
         }
 
         [Fact]
+        public void ConsultaDevolveADataDaRecompra()
+        {
+            BoCessaoOperacao bo = new BoCessaoOperacao();
+            string cessao = DadosCessao.NovaCessao(TipoSistemaExternoCessao.MCC);
+            string operacao = DadosCessao.NovaOperacao(BancoTeste.Numero(), 1);
+            DadosCessao.Ceder(cessao, operacao, 1);
+            // Recomprada em 2030-03-01 (LancarRecompra para no T-SQL dado), com movimento em 2030-02-20.
+            BancoTeste.Executar("UPDATE CESSAO_OPERACAO SET CODTMOV = '2030-02-20', CODTRECOMPRA = '2030-03-01' WHERE CONROPER = @p0;" +
+                "UPDATE CESSAO_PARCELAS SET CPDTMOV = '2030-02-20', CPDTRECOMPRA = '2030-03-01' WHERE CPNROPER = @p0", operacao);
+
+            Assert.Equal(new DateTime(2030, 3, 1), Assert.Single(bo.ConsultarCessaoOperacao(operacao)).DataRecompra);
+            Assert.Equal(new DateTime(2030, 3, 1), Assert.Single(bo.ConsultarCessaoParcelas(cessao, operacao, 1)).DataRecompra);
+        }
+
+        [Fact]
         public void LancamentoListaSoParcelasQuePodemSerCedidas()
         {
             BoCessaoOperacao bo = new BoCessaoOperacao();

@@ -270,6 +270,22 @@ namespace IXTEREN.Back.Tests
             bo.CapturarArquivoPagamento(segundo);
             Assert.NotEqual(DBNull.Value, BancoTeste.Valor("SELECT SEIDARQ FROM SERVICOS WHERE SEIDSERV = @p0", segundo));
         }
+
+        [Fact]
+        public void CapturaComLinhaInvalidaNaoFicaECorrigidaECapturada()
+        {
+            BoConciliacao bo = new BoConciliacao();
+            string nome = ArquivosExternos.Gravar("pgto", "OP;1;10;T;C\nOP;abc;20;T;C\n");
+            int servico = ArquivosExternos.Servico(TipoServico.CapturaArquivoPagamento, nome);
+
+            Assert.Contains("abc", Assert.ThrowsAny<Exception>(() => bo.CapturarArquivoPagamento(servico)).Message);
+            Assert.Equal(0L, BancoTeste.Valor("SELECT COUNT(*) FROM ARQUIVOS WHERE ARNOMEARQ = @p0", nome));
+
+            File.WriteAllText(Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), nome), "OP;1;10;T;C\nOP;2;20;T;C\n");
+            bo.CapturarArquivoPagamento(servico);
+            int arquivo = Convert.ToInt32(BancoTeste.Valor("SELECT SEIDARQ FROM SERVICOS WHERE SEIDSERV = @p0", servico));
+            Assert.Equal(2, bo.ConsultarDetalhesProcessamento(arquivo).Count);
+        }
     }
 
     public class GlosaTests
@@ -284,6 +300,21 @@ namespace IXTEREN.Back.Tests
             Assert.Equal(160.2, Convert.ToDouble(BancoTeste.Valor("SELECT SUM(GLVLRGLOSA) FROM GLOSA WHERE GLNOMEARQ = @p0", nome)), 6);
             int outro = ArquivosExternos.Servico(TipoServico.CapturaArquivoGlosa, nome);
             Assert.Equal("Arquivo já baixado!", Assert.Throws<Exception>(() => bo.CapturarArquivoGlosa(outro)).Message);
+        }
+
+        [Fact]
+        public void GlosaComLinhaInvalidaNaoFicaECorrigidaECapturada()
+        {
+            BoGlosa bo = new BoGlosa();
+            string nome = ArquivosExternos.Gravar("glosa", "OPG2;1;10;Margem\nOPG2;abc;20;Margem\n");
+            int servico = ArquivosExternos.Servico(TipoServico.CapturaArquivoGlosa, nome);
+
+            Assert.Contains("abc", Assert.ThrowsAny<Exception>(() => bo.CapturarArquivoGlosa(servico)).Message);
+            Assert.Equal(0L, BancoTeste.Valor("SELECT COUNT(*) FROM GLOSA WHERE GLNOMEARQ = @p0", nome));
+
+            File.WriteAllText(Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), nome), "OPG2;1;10;Margem\nOPG2;2;20;Margem\n");
+            bo.CapturarArquivoGlosa(servico);
+            Assert.Equal(2L, BancoTeste.Valor("SELECT COUNT(*) FROM GLOSA WHERE GLNOMEARQ = @p0", nome));
         }
     }
 
@@ -346,6 +377,22 @@ namespace IXTEREN.Back.Tests
 
             bo.InserirOcorrenciaConciliacao(convenio, 2, "Remessa enviada");
             Assert.Equal("Remessa enviada", BancoTeste.Valor("SELECT TextoOcorrencia FROM OCORRENCIA_CONCILIACAO WHERE IdConvenioConciliacao = @p0", convenio));
+        }
+
+        [Fact]
+        public void StatusVaiParaAPendenteENaoParaAUltimaCarregada()
+        {
+            BoConvenioConciliacao bo = new BoConvenioConciliacao();
+            int convenio = Convenio("M" + BancoTeste.Numero(), null);
+            // Novembro pendente e vencido; dezembro já carregado, com a data de remessa ainda por vir.
+            BancoTeste.Executar("INSERT INTO REMESSA_CONCILIACAO (IdConvenioConciliacao, ConvenioId, CriadoEm, AnoReferencia, MesReferencia, DiaCorte, " +
+                "DataRemessa, DiaVigenciaInicial, DiaVigenciaFinal, Status) VALUES (@p0, 7, NOW(), 2026, 11, 25, CURDATE() - INTERVAL 5 DAY, '2026-12-01', '2026-12-31', 1), " +
+                "(@p0, 7, NOW(), 2026, 12, 25, CURDATE() + INTERVAL 20 DAY, '2027-01-01', '2027-01-31', 1)", convenio);
+            Assert.Equal(11, Assert.Single(bo.ObterRemessasPendentes(convenio)).MesReferencia);
+
+            bo.AtualizarStatusRemessa(convenio, (int)StatusRemessa.Processada, 78);
+
+            Assert.Equal("11:2,12:1", BancoTeste.Valor("SELECT GROUP_CONCAT(MesReferencia, ':', Status ORDER BY MesReferencia) FROM REMESSA_CONCILIACAO WHERE IdConvenioConciliacao = @p0", convenio));
         }
     }
 }

@@ -64,6 +64,14 @@ namespace IXTEREN.Back.Tests
                 .Where(r => Convert.ToString(r[pColuna]) == Convert.ToString(pValor)).ToArray();
         }
 
+        /// <summary>
+        /// A única linha do relatório: os filtros do cenário (empregador, FIDC, datas) já deixam só as dele.
+        /// </summary>
+        private static DataRow Unica(DataSet pDados)
+        {
+            return Assert.Single(Assert.Single(pDados.Tables.Cast<DataTable>()).Rows.Cast<DataRow>());
+        }
+
         [Fact]
         public void TodosOsRelatoriosListamOCenario()
         {
@@ -73,8 +81,8 @@ namespace IXTEREN.Back.Tests
 
             Assert.Equal(2, bo.ObterOperacoesRealizadas(0, 0, c.Empregadores, b, b, 0).Tables[0].Rows.Count);
             Assert.Equal(2, Convert.ToInt32(Linhas(bo.ObterOperacoesRealizadasSintetico(0, 0, c.Empregadores, b, b, 0), "OPCODEMPR", c.Empregador)[0]["QTDOPERACOES"]));
-            Assert.Single(Linhas(bo.ObterRelatorioCompraDivida(0, 0, c.Empregadores, b, b, 0), "OPNROPER", c.Op1));
-            Assert.Single(Linhas(bo.ObterRelatorioOperacoesRefin(0, 0, c.Empregadores, b, b, 0), "OPNROPER", c.Op2));
+            Assert.Equal(c.Op1, Unica(bo.ObterRelatorioCompraDivida(0, 0, c.Empregadores, b, b, 0))["OPNROPER"]);
+            Assert.Equal(c.Op2, Unica(bo.ObterRelatorioOperacoesRefin(0, 0, c.Empregadores, b, b, 0))["OPNROPER"]);
             Assert.Single(Linhas(bo.ObterOperacoesFinalizadas(0, 0, c.Empregadores, b.AddDays(5), b.AddDays(5), 0), "OPNROPER", c.Op2));
             Assert.Equal(3, bo.ObterRelatorioDeVencimentos("teste", 0, c.Empregadores, b, ref90, b, b).Tables[0].Rows.Count);
             Assert.Equal(3, bo.ObterRelatorioDeVencimentosSintetico("teste", 0, c.Empregadores, b, ref90, b, b).Tables[0].Rows.Count);
@@ -85,7 +93,7 @@ namespace IXTEREN.Back.Tests
 
             DataRow cedido = Assert.Single(Linhas(bo.ObterRelatorioDeContratosCedidos(0, c.Fidc, c.Cessao, c.Empregadores, nada, nada, nada, nada), "CONROPER", c.Op1));
             Assert.Equal(1, Convert.ToInt32(cedido["QTDPARCVENCIDAS"]));
-            Assert.Single(Linhas(bo.ObterRelatorioDeParcelasCedidas(0, c.Fidc, "", c.Empregadores, b, b, b.AddDays(40), b.AddDays(40)), "CPNRPARC", 2));
+            Assert.Equal(2, Convert.ToInt32(Unica(bo.ObterRelatorioDeParcelasCedidas(0, c.Fidc, "", c.Empregadores, b, b, b.AddDays(40), b.AddDays(40)))["CPNRPARC"]));
             Assert.Single(Linhas(bo.ObterRelatorioDeContratosCedidosVortX("P", b.AddDays(40), b.AddDays(40)), "CVNROPER", c.Op1));
             Assert.Single(Linhas(bo.ObterRelatorioDeContratosCedidosMCC("P", b.AddDays(40), b.AddDays(40)), "CMNROPER", c.Op1));
 
@@ -103,8 +111,8 @@ namespace IXTEREN.Back.Tests
             Assert.Empty(Linhas(ativas, "OPNROPER", c.Op2));
             Assert.Equal("S", Assert.Single(Linhas(bo.ObterRelatorioDockConciliacaoMonetarioPortador(b, false), "DMCPF", c.Cpf))["CONCILIADO"]);
             Assert.NotEmpty(Linhas(bo.ObterRelatorioDockConciliacaoMonetarioPortador(b, true), "CONCILIADO", "N"));
-            Assert.Single(Linhas(bo.ObterOcorrenciasLancadas(b.AddDays(1), b.AddDays(1), new List<int> { c.Ocorrencia }), "OLNROPER", c.Op1));
-            Assert.Single(Linhas(bo.ObterRelatorioSeguroSabemi(b, b), "SGNROPER", c.Op1));
+            Assert.Equal(c.Op1, Unica(bo.ObterOcorrenciasLancadas(b.AddDays(1), b.AddDays(1), new List<int> { c.Ocorrencia }))["OLNROPER"]);
+            Assert.Equal(c.Op1, Unica(bo.ObterRelatorioSeguroSabemi(b, b))["SGNROPER"]);
         }
 
         [Fact]
