@@ -19,8 +19,14 @@ namespace IXTEREN.Back.Tests
         public static string Gravar(string pPrefixo, string pConteudo)
         {
             string nome = pPrefixo + "_" + BancoTeste.Numero() + ".txt";
-            File.WriteAllText(Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), nome), pConteudo);
+            File.WriteAllText(Caminho(nome), pConteudo);
             return nome;
+        }
+
+        /// <summary>O arquivo pNome na pasta que o servidor lê.</summary>
+        public static string Caminho(string pNome)
+        {
+            return Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), pNome);
         }
 
         public static int Servico(TipoServico pTipo, string pNomeArquivo)
@@ -281,7 +287,7 @@ namespace IXTEREN.Back.Tests
             Assert.Contains("abc", Assert.ThrowsAny<Exception>(() => bo.CapturarArquivoPagamento(servico)).Message);
             Assert.Equal(0L, BancoTeste.Valor("SELECT COUNT(*) FROM ARQUIVOS WHERE ARNOMEARQ = @p0", nome));
 
-            File.WriteAllText(Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), nome), "OP;1;10;T;C\nOP;2;20;T;C\n");
+            File.WriteAllText(ArquivosExternos.Caminho(nome), "OP;1;10;T;C\nOP;2;20;T;C\n");
             bo.CapturarArquivoPagamento(servico);
             int arquivo = Convert.ToInt32(BancoTeste.Valor("SELECT SEIDARQ FROM SERVICOS WHERE SEIDSERV = @p0", servico));
             Assert.Equal(2, bo.ConsultarDetalhesProcessamento(arquivo).Count);
@@ -312,7 +318,7 @@ namespace IXTEREN.Back.Tests
             Assert.Contains("abc", Assert.ThrowsAny<Exception>(() => bo.CapturarArquivoGlosa(servico)).Message);
             Assert.Equal(0L, BancoTeste.Valor("SELECT COUNT(*) FROM GLOSA WHERE GLNOMEARQ = @p0", nome));
 
-            File.WriteAllText(Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), nome), "OPG2;1;10;Margem\nOPG2;2;20;Margem\n");
+            File.WriteAllText(ArquivosExternos.Caminho(nome), "OPG2;1;10;Margem\nOPG2;2;20;Margem\n");
             bo.CapturarArquivoGlosa(servico);
             Assert.Equal(2L, BancoTeste.Valor("SELECT COUNT(*) FROM GLOSA WHERE GLNOMEARQ = @p0", nome));
         }

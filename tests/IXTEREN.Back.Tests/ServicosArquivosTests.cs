@@ -196,7 +196,7 @@ namespace IXTEREN.Back.Tests
         public void DownloadDoBucketFalhaSemOArquivo()
         {
             BoArquivos bo = new BoArquivos();
-            string bucket = Path.Combine(Convert.ToString(BancoTeste.Valor("SELECT @@secure_file_priv")), "bucket-teste");
+            string bucket = ArquivosExternos.Caminho("bucket-teste");
             string nome = "baixar" + BancoTeste.Numero() + ".txt";
             Directory.CreateDirectory(bucket);
             File.WriteAllText(Path.Combine(bucket, nome), "conteudo");
