@@ -188,11 +188,11 @@ namespace IXTEREN.Back.DAL
             {
                 foreach (AquisicaoParcelas parcela in pAquisicaoOperacao.Parcelas)
                 {
-                    // Unlike the operation insert, the operation number here is not trimmed, so
-                    // surrounding spaces reach this procedure unchanged.
+                    // As in the operation insert, the operation number here is trimmed, so
+                    // surrounding spaces do not reach this procedure.
                     parameters = new object[] { pAquisicaoOperacao.IDArquivo,
                                                 parcela.NumeroLinha,
-                                                pAquisicaoOperacao.NumeroOperacao,
+                                                pAquisicaoOperacao.NumeroOperacao.Trim(),
                                                 parcela.NumeroParcela,
                                                 parcela.DataVencimento,
                                                 parcela.ValorParcela };
