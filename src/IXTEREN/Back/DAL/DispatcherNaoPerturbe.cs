@@ -72,6 +72,7 @@ namespace IXTEREN.Back.DAL
             info.CreateNoWindow = true;
 
             Process p = Process.Start(info);
+            p.BeginOutputReadLine();
 
             p.StandardInput.WriteLine(comandoBCP);
             p.StandardInput.Flush();
