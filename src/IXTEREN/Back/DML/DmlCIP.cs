@@ -171,6 +171,7 @@ namespace IXTEREN.Back.DML
         /// Without a JsonProperty name this is serialized as "CodErro"; Json.NET reads it back
         /// case-insensitively.
         /// </summary>
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string? CodErro { get; set; }
 
         public CNPJBaseCodErroDto(string value)
@@ -185,6 +186,7 @@ namespace IXTEREN.Back.DML
         [JsonProperty("value")]
         public string? Value { get; set; }
 
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string? CodErro { get; set; }
 
         public NUCodErroDto(string value)
@@ -199,6 +201,7 @@ namespace IXTEREN.Back.DML
         [JsonProperty("value")]
         public string? Value { get; set; }
 
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string? CodErro { get; set; }
 
         public ControleIFCodErroDto(string value)
@@ -213,6 +216,7 @@ namespace IXTEREN.Back.DML
         [JsonProperty("value")]
         public string? Value { get; set; }
 
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string? CodErro { get; set; }
 
         public NumConsigrioEnteCodErroDto(string value)
@@ -227,6 +231,7 @@ namespace IXTEREN.Back.DML
         [JsonProperty("value")]
         public string? Value { get; set; }
 
+        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string? CodErro { get; set; }
 
         public NumDigtConsigrioEnteCodErroDto(string value)
