@@ -387,5 +387,18 @@ namespace IXTEREN.Back.Tests
             Assert.Equal(StatusProcessamento.NaoProcessado, lote[1].StatusProcessamento);
             Assert.Empty(lote[1].Parcelas);
         }
+
+        [Fact]
+        public void EnderecoSemUFELancadoComUFVazia()
+        {
+            BoAquisicaoOperacao bo = new BoAquisicaoOperacao();
+            int arquivo = BancoTeste.Numero();
+            AquisicaoOperacao linha = Linha(arquivo, 1, "AQ" + arquivo);
+            linha.DadosCliente.Endereco = new Endereco { UF = null };
+
+            bo.LancarAquisicaoOperacao(new AquisicaoOperacoes { linha });
+
+            Assert.Equal(string.Empty, Assert.Single(bo.ConsultarAquisicaoLote(arquivo)).DadosCliente.Endereco.UF);
+        }
     }
 }

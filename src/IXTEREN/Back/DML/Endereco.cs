@@ -75,7 +75,7 @@ namespace IXTEREN.Back.DML
         {
             // Returned trimmed, so padding stored in the value never reaches callers.
             get { return _uf.Trim(); }
-            set { _uf = value; }
+            set { _uf = value ?? String.Empty; }
         }
 
         public string Latitude

@@ -35,12 +35,12 @@ namespace IXTEREN.Back.DML
         public String Cidade { get; set; }
 
         /// <summary>
-        /// Trimmed on read. Assigning null makes the getter throw.
+        /// Trimmed on read. Null is stored as an empty string.
         /// </summary>
         public String Uf
         {
             get { return _uf.Trim(); }
-            set { _uf = value; }
+            set { _uf = value ?? String.Empty; }
         }
 
         public String Cep { get; set; }
