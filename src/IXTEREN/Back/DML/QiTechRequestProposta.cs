@@ -94,11 +94,13 @@ namespace IXTEREN.Back.DML
         [DataMember]
         public String nationality { get; set; }
         /// <summary>
-        /// As a non-nullable bool, a patch always sends is_pep and resets it to false unless it is
-        /// set.
+        /// A patch sends is_pep only when it has been set.
         /// </summary>
-        [DataMember]
-        public Boolean is_pep { get; set; }
+        private Boolean? _is_pep;
+        [IgnoreDataMember]
+        public Boolean is_pep { get { return _is_pep ?? false; } set { _is_pep = value; } }
+        [DataMember(Name = "is_pep", EmitDefaultValue = false)]
+        private Boolean? is_pep_sent { get { return _is_pep; } set { _is_pep = value; } }
         [DataMember]
         public String marital_status { get; set; }
         [DataMember]
