@@ -99,6 +99,7 @@ namespace TELVOVIO.BPOBack.DAL
             // the process to exit, so the returned name may refer to a file that bcp is still
             // writing or that was never produced.
             process.StandardInput.Close();
+            process.BeginOutputReadLine();
 
             return nomeArquivo;
         }
