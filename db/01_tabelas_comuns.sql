@@ -1,7 +1,7 @@
 -- Tabelas comuns: as que mais de uma área lê ou grava. Só tabelas (sem procedures).
--- Áreas: A1 referência (20_referencia), A2 instituições (30_instituicoes), A3 operações (40_operacoes),
--- A4 movimentos (50_movimentos), A5 cessão (60_cessao), A6 serviços/arquivos (70_servicos_arquivos),
--- A7 relatórios (80_relatorios, só leitura), A8 externos/conciliação (90_externos).
+-- Áreas: referência (20_referencia), instituições (30_instituicoes), operações (40_operacoes),
+-- movimentos (50_movimentos), cessão (60_cessao), serviços e arquivos (70_servicos_arquivos),
+-- relatórios (80_relatorios, só leitura), externos e conciliação (90_externos).
 -- Nomes de colunas = os que os dispatchers leem; onde um dispatcher lê o mesmo dado sob outro nome,
 -- o comentário da coluna diz o apelido (a procedure seleciona `coluna AS APELIDO`).
 -- Códigos de enum: INT ou VARCHAR conforme a coluna "DB code type" de gaps.md (valores: TiposBack.cs).
@@ -11,9 +11,9 @@
 -- Cadastros de apoio (nenhum Bo grava; testes inserem por SQL)
 -- ---------------------------------------------------------------------------------------------
 
--- Clientes das operações (OPCODCLI). A3 (consultas de operação, JD_SP_OPERACOES_ALTERAR_V7, aquisição,
--- parcelas/saldo por CPF e matrícula), A4 (baixa: erro 32, renegociação por CPF, créditos a devolver por CPF),
--- A7, A8 (conciliação por CPF/matrícula).
+-- Clientes das operações (OPCODCLI). Operações (consultas de operação, JD_SP_OPERACOES_ALTERAR_V7, aquisição,
+-- parcelas/saldo por CPF e matrícula), movimentos (baixa: erro 32, renegociação por CPF, créditos a devolver por CPF),
+-- relatórios, externos (conciliação por CPF/matrícula).
 DROP TABLE IF EXISTS CLIENTE;
 CREATE TABLE CLIENTE (
     CLCODCLI    INT          NOT NULL AUTO_INCREMENT,  -- OPCODCLI da operação
@@ -49,8 +49,8 @@ CREATE TABLE CLIENTE (
     PRIMARY KEY (CLCODCLI)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Empregadores (convênios de consignação). A3 (EMNOMEEMP, EMLAYOUT nas consultas de operação), A4 (baixa por
--- empregador), A7 (relatórios por lista de empregadores), A8 (conciliação/captura por empregador).
+-- Empregadores (convênios de consignação). Operações (EMNOMEEMP, EMLAYOUT nas consultas de operação), movimentos (baixa por
+-- empregador), relatórios (relatórios por lista de empregadores), externos (conciliação/captura por empregador).
 DROP TABLE IF EXISTS EMPREGADOR;
 CREATE TABLE EMPREGADOR (
     EMCODEMPR   INT          NOT NULL,  -- OPCODEMPR
@@ -60,7 +60,7 @@ CREATE TABLE EMPREGADOR (
     PRIMARY KEY (EMCODEMPR)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Órgãos do empregador. A3 (ORNOMEORG), A7.
+-- Órgãos do empregador. Operações (ORNOMEORG), relatórios.
 DROP TABLE IF EXISTS ORGAO;
 CREATE TABLE ORGAO (
     ORCODORGAO  INT          NOT NULL,  -- OPCODORGAO
@@ -69,8 +69,8 @@ CREATE TABLE ORGAO (
     PRIMARY KEY (ORCODORGAO)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Usuários do back-office (códigos pCodigoUsuario / *CODUSU, logins pLoginUsuario). A3 (USLOGIN nas parcelas,
--- NOMEUSUCAD), A1 (OLCODUSU), A4, A6/A7 (login nos relatórios e CSV).
+-- Usuários do back-office (códigos pCodigoUsuario / *CODUSU, logins pLoginUsuario). Operações (USLOGIN nas parcelas,
+-- NOMEUSUCAD), referência (OLCODUSU), movimentos, serviços e arquivos/relatórios (login nos relatórios e CSV).
 DROP TABLE IF EXISTS USUARIO;
 CREATE TABLE USUARIO (
     USCODUSU    INT          NOT NULL,
@@ -83,8 +83,8 @@ CREATE TABLE USUARIO (
 -- Referência: modalidades, históricos financeiros, ocorrências
 -- ---------------------------------------------------------------------------------------------
 
--- Modalidades. A1 (CRUD: JD_SP_MODALIDADE_*), A3 (MODALIDADEDESCR, alteração de modalidade, MOTPCALCSALDODEV no
--- saldo), A4 (regras de mora/multa na baixa), A5 (MOCESSAO), A7.
+-- Modalidades. Referência (CRUD: JD_SP_MODALIDADE_*), operações (MODALIDADEDESCR, alteração de modalidade, MOTPCALCSALDODEV no
+-- saldo), movimentos (regras de mora/multa na baixa), cessão (MOCESSAO), relatórios.
 DROP TABLE IF EXISTS MODALIDADE;
 CREATE TABLE MODALIDADE (
     MOCODMD           INT          NOT NULL AUTO_INCREMENT,  -- saída de JD_SP_MODALIDADE_INCLUIR_V8; OPCODMDOP, CSCODMD
@@ -111,8 +111,8 @@ CREATE TABLE MODALIDADE (
     PRIMARY KEY (MOCODMD)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Históricos financeiros (códigos de lançamento). A1 (CRUD: JD_SP_HISTFIN_*, mapa QI), A3 (HFCODMOV/HFDESCMOV nas
--- parcelas, DSCLIB dos beneficiários), A4 (históricos de baixa/estorno/devolução), A7.
+-- Históricos financeiros (códigos de lançamento). Referência (CRUD: JD_SP_HISTFIN_*, mapa QI), operações (HFCODMOV/HFDESCMOV nas
+-- parcelas, DSCLIB dos beneficiários), movimentos (históricos de baixa/estorno/devolução), relatórios.
 DROP TABLE IF EXISTS HISTFIN;
 CREATE TABLE HISTFIN (
     HFCODMOV     INT          NOT NULL,  -- código informado em JD_SP_HISTFIN_INCLUIR; CODMOVBX na consulta de estorno
@@ -124,7 +124,7 @@ CREATE TABLE HISTFIN (
     PRIMARY KEY (HFCODMOV)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Tipos de ocorrência. A1 (CRUD: JD_SP_OCORRENCIA_*), A7 (JD_SP_RL_OCORRENCIAS_LANCADAS_V4).
+-- Tipos de ocorrência. Referência (CRUD: JD_SP_OCORRENCIA_*), relatórios (JD_SP_RL_OCORRENCIAS_LANCADAS_V4).
 DROP TABLE IF EXISTS OCORRENCIA;
 CREATE TABLE OCORRENCIA (
     OCCODIGO     INT          NOT NULL AUTO_INCREMENT,  -- saída de JD_SP_OCORRENCIA_INCLUIR_V2
@@ -132,8 +132,8 @@ CREATE TABLE OCORRENCIA (
     PRIMARY KEY (OCCODIGO)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Lançamentos de ocorrência em operações/parcelas. A1 (JD_SP_OCORRENCIA_LANCAMENTO_*), A3
--- (AlterarModalidadeOperacao chama JD_SP_OCORRENCIA_LANCAMENTO_INCLUIR_V2), A7.
+-- Lançamentos de ocorrência em operações/parcelas. Referência (JD_SP_OCORRENCIA_LANCAMENTO_*), operações
+-- (AlterarModalidadeOperacao chama JD_SP_OCORRENCIA_LANCAMENTO_INCLUIR_V2), relatórios.
 DROP TABLE IF EXISTS OCORRENCIA_LANCAMENTO;
 CREATE TABLE OCORRENCIA_LANCAMENTO (
     OLCODIGO         INT          NOT NULL AUTO_INCREMENT,  -- saída de JD_SP_OCORRENCIA_LANCAMENTO_INCLUIR_V2
@@ -151,8 +151,8 @@ CREATE TABLE OCORRENCIA_LANCAMENTO (
 -- Operações, parcelas, beneficiários, extratos, seguro
 -- ---------------------------------------------------------------------------------------------
 
--- Operações (contratos). A3 (inclusão JD_SP_OPERACAO_INCLUIR_V5, consultas, vencimento, modalidade, ADE), A4
--- (baixa/estorno: OPPARCLIQ, OPDTLIQ, OPESTORNO), A5 (OPCEDIDA, cessão), A7, A8 (conciliação).
+-- Operações (contratos). Operações (inclusão JD_SP_OPERACAO_INCLUIR_V5, consultas, vencimento, modalidade, ADE), movimentos
+-- (baixa/estorno: OPPARCLIQ, OPDTLIQ, OPESTORNO), cessão (OPCEDIDA, cessão), relatórios, externos (conciliação).
 -- Parâmetros de JD_SP_OPERACAO_INCLUIR_V5 na ordem das colunas marcadas [n]. Cliente em CLIENTE (OPCODCLI).
 DROP TABLE IF EXISTS OPERACAO;
 CREATE TABLE OPERACAO (
@@ -210,18 +210,18 @@ CREATE TABLE OPERACAO (
     OPIDFORMALIZACAO  VARCHAR(50)  NULL,
     OPCODCLUBEBENEFICIOS  INT          NULL DEFAULT 0,
     OPNOMECLUBEBENEFICIOS VARCHAR(100) NULL,
-    OPPARCLIQ         INT          NULL DEFAULT 0,   -- parcelas liquidadas (mantido pela baixa/estorno, A4)
+    OPPARCLIQ         INT          NULL DEFAULT 0,   -- parcelas liquidadas (mantido pela baixa/estorno, movimentos)
     OPDTLIQ           DATETIME     NULL,             -- liquidação da operação; NULL = em aberto
     OPESTORNO         CHAR(1)      NULL DEFAULT 'N', -- 'S'/'C' = estornada/cancelada, 'N' = não
     OPDTESTORNO       DATETIME     NULL,
-    OPCEDIDA          CHAR(1)      NULL DEFAULT 'N', -- S/N: cedida (A5)
+    OPCEDIDA          CHAR(1)      NULL DEFAULT 'N', -- S/N: cedida (cessão)
     OPDTALT           DATETIME     NULL,             -- Now das alterações (vencimento, modalidade, ADE)
     OPUSUALT          INT          NULL DEFAULT 0,
     PRIMARY KEY (OPNROPER)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Beneficiários (favorecidos da liberação) de uma operação. A3 (JD_SP_OPERACAO_BENEFICIARIO_INCLUIR,
--- JD_SP_OPERACAO_CONSULTA_BENEFICIARIOS), A4 (estorno da operação), A7.
+-- Beneficiários (favorecidos da liberação) de uma operação. Operações (JD_SP_OPERACAO_BENEFICIARIO_INCLUIR,
+-- JD_SP_OPERACAO_CONSULTA_BENEFICIARIOS), movimentos (estorno da operação), relatórios.
 DROP TABLE IF EXISTS OPERACAO_BENEFICIARIO;
 CREATE TABLE OPERACAO_BENEFICIARIO (
     OBNROPER    VARCHAR(20)  NOT NULL,
@@ -242,8 +242,8 @@ CREATE TABLE OPERACAO_BENEFICIARIO (
     PRIMARY KEY (OBNROPER, OBCNTRL)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Parcelas: estado atual de cada parcela. A3 (JD_SP_PARCELAS_INCLUIR, consultas, ALTVCTO, NRTIT, saldo), A4 (baixa,
--- estorno, cancelamento: PADTMOV/PACODMOV/PAVLRMOV/PADTLIQ/saldos/PACNTRL), A5 (parcelas cedidas), A7, A8.
+-- Parcelas: estado atual de cada parcela. Operações (JD_SP_PARCELAS_INCLUIR, consultas, ALTVCTO, NRTIT, saldo), movimentos (baixa,
+-- estorno, cancelamento: PADTMOV/PACODMOV/PAVLRMOV/PADTLIQ/saldos/PACNTRL), cessão (parcelas cedidas), relatórios, externos.
 -- PACNTRL é o controle atual (cada movimento o incrementa: ALTVCTO passa o atual e o novo = atual + 1); o histórico
 -- de movimentos fica em EXTRATO_MOVIMENTACAO. Em aberto = PADTLIQ IS NULL; liquidada = PADTLIQ preenchida.
 -- Parâmetros de JD_SP_PARCELAS_INCLUIR na ordem [n]; os dois zeros finais [17]/[18] não têm coluna.
@@ -279,9 +279,9 @@ CREATE TABLE PARCELAS (
     PRIMARY KEY (PANROPER, PANRPARC)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Extrato de movimentação: um registro por movimento de parcela (histórico). A3 (JD_SP_EXTRATO_MOVIMENTACAO_INCLUIR na
--- alteração de vencimento; consultas de histórico/estorno/cancelamento de parcelas), A4 (grava baixa, estorno,
--- cancelamento), A7. Parâmetros de JD_SP_EXTRATO_MOVIMENTACAO_INCLUIR na ordem [n]. A alteração de vencimento grava dois
+-- Extrato de movimentação: um registro por movimento de parcela (histórico). Operações (JD_SP_EXTRATO_MOVIMENTACAO_INCLUIR na
+-- alteração de vencimento; consultas de histórico/estorno/cancelamento de parcelas), movimentos (grava baixa, estorno,
+-- cancelamento), relatórios. Parâmetros de JD_SP_EXTRATO_MOVIMENTACAO_INCLUIR na ordem [n]. A alteração de vencimento grava dois
 -- registros com o mesmo controle (AlteracaoDeVencimento e AlteracaoDeVencimento2), daí a chave gerada.
 -- Nas consultas de parcelas: EXCNTRL AS PACNTRL, EXDTMOV AS PADTMOV, EXCODMOV AS PACODMOV, EXVLRMOV AS PAVLRMOV,
 -- EXCODHFIN AS HFCODMOV/CODMOVBX.
@@ -312,14 +312,14 @@ CREATE TABLE EXTRATO_MOVIMENTACAO (
     EXDTMOV     DATETIME     NULL,             -- [21] data do movimento
     EXVLRMOV    DOUBLE       NULL DEFAULT 0,   -- valor total do movimento (baixa/estorno)
     EXCODHFIN   INT          NULL DEFAULT 0,   -- histórico financeiro do movimento (HISTFIN.HFCODMOV)
-    EXESTORNADO CHAR(1)      NULL DEFAULT 'N', -- S/N: movimento estornado (A4)
-    EXCANCELADO CHAR(1)      NULL DEFAULT 'N', -- S/N: movimento cancelado (A4, JD_SP_EXMOV_CancelarMovimentacao_V7)
+    EXESTORNADO CHAR(1)      NULL DEFAULT 'N', -- S/N: movimento estornado (movimentos)
+    EXCANCELADO CHAR(1)      NULL DEFAULT 'N', -- S/N: movimento cancelado (movimentos, JD_SP_EXMOV_CancelarMovimentacao_V7)
     EXMOTIVO    VARCHAR(200) NULL,             -- motivo do cancelamento
     PRIMARY KEY (EXID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Extrato financeiro: lançamentos por histórico financeiro. A4 (JD_SP_EXTRATO_FINANCEIRO_INCLUIR na devolução de
--- créditos; baixa/estorno), A7 (JD_SP_RL_MOVIMENTACAO_FINANCEIRA_V13). Parâmetros de JD_SP_EXTRATO_FINANCEIRO_INCLUIR
+-- Extrato financeiro: lançamentos por histórico financeiro. Movimentos (JD_SP_EXTRATO_FINANCEIRO_INCLUIR na devolução de
+-- créditos; baixa/estorno), relatórios (JD_SP_RL_MOVIMENTACAO_FINANCEIRA_V13). Parâmetros de JD_SP_EXTRATO_FINANCEIRO_INCLUIR
 -- na ordem [n].
 DROP TABLE IF EXISTS EXTRATO_FINANCEIRO;
 CREATE TABLE EXTRATO_FINANCEIRO (
@@ -336,8 +336,8 @@ CREATE TABLE EXTRATO_FINANCEIRO (
     PRIMARY KEY (EFID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Seguro prestamista de uma operação. A4 (BoSeguro: ativos, prorrogar, cancelar; estorno da operação), A3 (a inclusão
--- da operação recebe ValorPremio/OPVLRSEGURO), A7 (JD_SP_RL_PRODUCAO_SEGURO_V1).
+-- Seguro prestamista de uma operação. Movimentos (BoSeguro: ativos, prorrogar, cancelar; estorno da operação), operações (a inclusão
+-- da operação recebe ValorPremio/OPVLRSEGURO), relatórios (JD_SP_RL_PRODUCAO_SEGURO_V1).
 -- JD_SP_SEGUROS_CONSULTA_ATIVOS_V2: SGNROPER AS OPNROPER.
 DROP TABLE IF EXISTS SEGURO;
 CREATE TABLE SEGURO (
@@ -358,7 +358,7 @@ CREATE TABLE SEGURO (
 -- FIDC e cessões
 -- ---------------------------------------------------------------------------------------------
 
--- Fundos FIDC (cessionários). A2 (CRUD: JD_SP_FIDC_*), A3 (FINOMEFIDC na consulta de refin), A5, A7.
+-- Fundos FIDC (cessionários). Instituições (CRUD: JD_SP_FIDC_*), operações (FINOMEFIDC na consulta de refin), cessão, relatórios.
 DROP TABLE IF EXISTS FIDC;
 CREATE TABLE FIDC (
     FICODFIDC   INT          NOT NULL AUTO_INCREMENT,  -- CSCODFIDC
@@ -374,7 +374,7 @@ CREATE TABLE FIDC (
     PRIMARY KEY (FICODFIDC)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Cessões. A5 (CRUD: JD_SP_CESSAO_*, parâmetros de JD_SP_CESSAO_INCLUIR_V5 na ordem [n]), A3 (CSCODFIDC no refin), A7.
+-- Cessões. Cessão (CRUD: JD_SP_CESSAO_*, parâmetros de JD_SP_CESSAO_INCLUIR_V5 na ordem [n]), operações (CSCODFIDC no refin), relatórios.
 DROP TABLE IF EXISTS CESSAO;
 CREATE TABLE CESSAO (
     CSNRCESS      VARCHAR(20)  NOT NULL,        -- [0]
@@ -397,7 +397,7 @@ CREATE TABLE CESSAO (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Operações cedidas numa cessão (CONRSEQ: sequência da operação, que pode ser cedida, recomprada e cedida de novo).
--- A5 (JD_SP_CESSAO_OPERACAO_CONSULTAR_V2, lançamento/recompra), A3 (refin: cessão da operação), A7.
+-- Cessão (JD_SP_CESSAO_OPERACAO_CONSULTAR_V2, lançamento/recompra), operações (refin: cessão da operação), relatórios.
 DROP TABLE IF EXISTS CESSAO_OPERACAO;
 CREATE TABLE CESSAO_OPERACAO (
     CONRCESS      VARCHAR(20)  NOT NULL,        -- CESSAO.CSNRCESS
@@ -411,8 +411,8 @@ CREATE TABLE CESSAO_OPERACAO (
     PRIMARY KEY (CONRCESS, CONROPER, CONRSEQ)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Parcelas cedidas. A5 (JD_SP_CESSAO_PARCELAS_CONSULTAR_V2, parcelas cedidas, recompra), A4 (baixa/estorno de parcela
--- cedida), A7. VALOR_PARCELA e OPOPERCONS vêm de PARCELAS/OPERACAO na consulta.
+-- Parcelas cedidas. Cessão (JD_SP_CESSAO_PARCELAS_CONSULTAR_V2, parcelas cedidas, recompra), movimentos (baixa/estorno de parcela
+-- cedida), relatórios. VALOR_PARCELA e OPOPERCONS vêm de PARCELAS/OPERACAO na consulta.
 DROP TABLE IF EXISTS CESSAO_PARCELAS;
 CREATE TABLE CESSAO_PARCELAS (
     CPNRCESS      VARCHAR(20)  NOT NULL,
@@ -427,8 +427,8 @@ CREATE TABLE CESSAO_PARCELAS (
     PRIMARY KEY (CPNRCESS, CPNROPER, CPNRSEQ, CPNRPARC)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Remessa de cessão à administradora MCC (operações enviadas). A5 (JD_SP_CESSAO_MCC_INCLUIR / _ATUALIZAR_STATUS /
--- _CONSULTAR_OPERACOES_REMESSA), A7 (JD_SP_RL_CONTRATOS_CEDIDOS_MCC). Serviço em SERVICOS.SEIDSERV.
+-- Remessa de cessão à administradora MCC (operações enviadas). Cessão (JD_SP_CESSAO_MCC_INCLUIR / _ATUALIZAR_STATUS /
+-- _CONSULTAR_OPERACOES_REMESSA), relatórios (JD_SP_RL_CONTRATOS_CEDIDOS_MCC). Serviço em SERVICOS.SEIDSERV.
 DROP TABLE IF EXISTS CESSAO_MCC;
 CREATE TABLE CESSAO_MCC (
     CMID        INT          NOT NULL AUTO_INCREMENT,
@@ -444,8 +444,8 @@ CREATE TABLE CESSAO_MCC (
     PRIMARY KEY (CMID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Liquidações de parcelas cedidas enviadas à MCC. A5 (JD_SP_CESSAO_MCC_LIQUIDACAO_INCLUIR / _ATUALIZAR_STATUS,
--- JD_SP_CESSAO_MCC_OPERACAO_LIQUIDACAO), A7.
+-- Liquidações de parcelas cedidas enviadas à MCC. Cessão (JD_SP_CESSAO_MCC_LIQUIDACAO_INCLUIR / _ATUALIZAR_STATUS,
+-- JD_SP_CESSAO_MCC_OPERACAO_LIQUIDACAO), relatórios.
 DROP TABLE IF EXISTS CESSAO_MCC_LIQUIDACAO;
 CREATE TABLE CESSAO_MCC_LIQUIDACAO (
     LMID        INT          NOT NULL AUTO_INCREMENT,
@@ -463,7 +463,7 @@ CREATE TABLE CESSAO_MCC_LIQUIDACAO (
     PRIMARY KEY (LMID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Remessa de cessão à administradora VortX (gêmea de CESSAO_MCC). A5 (JD_SP_CESSAO_VORTX_*), A7
+-- Remessa de cessão à administradora VortX (gêmea de CESSAO_MCC). Cessão (JD_SP_CESSAO_VORTX_*), relatórios
 -- (JD_SP_RL_CONTRATOS_CEDIDOS_VORTX_V3).
 DROP TABLE IF EXISTS CESSAO_VORTX;
 CREATE TABLE CESSAO_VORTX (
@@ -480,7 +480,7 @@ CREATE TABLE CESSAO_VORTX (
     PRIMARY KEY (CVID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Liquidações enviadas à VortX (gêmea de CESSAO_MCC_LIQUIDACAO). A5, A7.
+-- Liquidações enviadas à VortX (gêmea de CESSAO_MCC_LIQUIDACAO). Cessão, relatórios.
 DROP TABLE IF EXISTS CESSAO_VORTX_LIQUIDACAO;
 CREATE TABLE CESSAO_VORTX_LIQUIDACAO (
     LVID        INT          NOT NULL AUTO_INCREMENT,
@@ -502,7 +502,7 @@ CREATE TABLE CESSAO_VORTX_LIQUIDACAO (
 -- Serviços (fila) e arquivos
 -- ---------------------------------------------------------------------------------------------
 
--- Fila de serviços assíncronos. A6 (JD_SP_SERVICOS_*), A8 (captura de pagamentos e glosa por pIdServico), A5 (remessas
+-- Fila de serviços assíncronos. Serviços e arquivos (JD_SP_SERVICOS_*), externos (captura de pagamentos e glosa por pIdServico), cessão (remessas
 -- de cessão por pIDServico).
 DROP TABLE IF EXISTS SERVICOS;
 CREATE TABLE SERVICOS (
@@ -526,7 +526,7 @@ CREATE TABLE SERVICOS (
     PRIMARY KEY (SEIDSERV)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Parâmetros de um serviço (campo/valor). A6 (JD_SP_SERVICOS_PARAMETROS_*), A8/A5 (leem os parâmetros do serviço).
+-- Parâmetros de um serviço (campo/valor). Serviços e arquivos (JD_SP_SERVICOS_PARAMETROS_*), externos/cessão (leem os parâmetros do serviço).
 DROP TABLE IF EXISTS SERVICOS_PARAMETROS;
 CREATE TABLE SERVICOS_PARAMETROS (
     SPIDSERV    INT          NOT NULL,
@@ -535,7 +535,7 @@ CREATE TABLE SERVICOS_PARAMETROS (
     PRIMARY KEY (SPIDSERV, SPCAMPO)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Retorno de um serviço (campo/valor em sequência). A6 (JD_SP_SERVICOS_RETORNO_*), A8/A5 (gravam o retorno do
+-- Retorno de um serviço (campo/valor em sequência). Serviços e arquivos (JD_SP_SERVICOS_RETORNO_*), externos/cessão (gravam o retorno do
 -- processamento). SRNRSEQ: MAX+1 por serviço.
 DROP TABLE IF EXISTS SERVICOS_RETORNO;
 CREATE TABLE SERVICOS_RETORNO (
@@ -546,9 +546,9 @@ CREATE TABLE SERVICOS_RETORNO (
     PRIMARY KEY (SRIDSERV, SRNRSEQ)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Registro de arquivos importados/exportados. A6 (JD_SP_ARQUIVOS_*), A3 (aquisição por IDArquivo), A4 (baixa por
--- arquivo, JD_SP_BAIXA_FinalizarArquivo, baixa por empregador), A5 (cessão por arquivo), A8 (captura de pagamentos,
--- cancelamento de captura, Dock, remessas da conciliação), A7.
+-- Registro de arquivos importados/exportados. Serviços e arquivos (JD_SP_ARQUIVOS_*), operações (aquisição por IDArquivo), movimentos (baixa por
+-- arquivo, JD_SP_BAIXA_FinalizarArquivo, baixa por empregador), cessão (cessão por arquivo), externos (captura de pagamentos,
+-- cancelamento de captura, Dock, remessas da conciliação), relatórios.
 DROP TABLE IF EXISTS ARQUIVOS;
 CREATE TABLE ARQUIVOS (
     ARIDARQ     INT          NOT NULL AUTO_INCREMENT,  -- saída de JD_SP_ARQUIVOS_INCLUIR
@@ -568,7 +568,7 @@ CREATE TABLE ARQUIVOS (
     PRIMARY KEY (ARIDARQ)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Linhas de um arquivo. A6 (JD_SP_ARQUIVO_DETALHE_*), A4/A8 (leem as linhas na baixa/captura).
+-- Linhas de um arquivo. Serviços e arquivos (JD_SP_ARQUIVO_DETALHE_*), movimentos/externos (leem as linhas na baixa/captura).
 DROP TABLE IF EXISTS ARQUIVO_DETALHE;
 CREATE TABLE ARQUIVO_DETALHE (
     ADIDARQ     INT          NOT NULL,
@@ -579,7 +579,7 @@ CREATE TABLE ARQUIVO_DETALHE (
     PRIMARY KEY (ADIDARQ, ADNRLINHA)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Parâmetros chave/valor de um arquivo. A6 (IXTEREN_SP_ARQUIVOS_*_PARAMETRO*), A8 (conciliação).
+-- Parâmetros chave/valor de um arquivo. Serviços e arquivos (IXTEREN_SP_ARQUIVOS_*_PARAMETRO*), externos (conciliação).
 DROP TABLE IF EXISTS ARQUIVOS_PARAMETROS;
 CREATE TABLE ARQUIVOS_PARAMETROS (
     APIDARQ     INT          NOT NULL,
@@ -589,9 +589,9 @@ CREATE TABLE ARQUIVOS_PARAMETROS (
     PRIMARY KEY (APIDARQ, APNRSEQ)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Confirmações de pagamento por parcela de um arquivo do empregador. A8 (captura JD_SP_EMPREGADOR_CAPTURAR_PAGAMENTOS_V31,
--- cancelamento, JD_SP_PARCELAS_CONFIRMACAO_CONSULTAR, relatório de pagamentos), A3 (refin: PCVLRCONF AS ORPVLRCONF),
--- A7 (remessa de consignação).
+-- Confirmações de pagamento por parcela de um arquivo do empregador. Externos (captura JD_SP_EMPREGADOR_CAPTURAR_PAGAMENTOS_V31,
+-- cancelamento, JD_SP_PARCELAS_CONFIRMACAO_CONSULTAR, relatório de pagamentos), operações (refin: PCVLRCONF AS ORPVLRCONF),
+-- relatórios (remessa de consignação).
 DROP TABLE IF EXISTS PARCELAS_CONFIRMACAO;
 CREATE TABLE PARCELAS_CONFIRMACAO (
     PCIDARQ     INT          NOT NULL,        -- ARQUIVOS.ARIDARQ
@@ -610,8 +610,8 @@ CREATE TABLE PARCELAS_CONFIRMACAO (
 -- Dock
 -- ---------------------------------------------------------------------------------------------
 
--- Linhas do arquivo Dock, leiaute monetário. A8 (JD_SP_DOCK_MONETARIO_INCLUIR, parâmetros na ordem [n]),
--- A7 (JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_*).
+-- Linhas do arquivo Dock, leiaute monetário. Externos (JD_SP_DOCK_MONETARIO_INCLUIR, parâmetros na ordem [n]),
+-- relatórios (JD_SP_RL_DOCK_CONCILIACAO_MONETARIO_PORTADOR_*).
 DROP TABLE IF EXISTS DOCK_MONETARIO;
 CREATE TABLE DOCK_MONETARIO (
     DMIDARQ           INT          NOT NULL,        -- [0]
@@ -643,7 +643,7 @@ CREATE TABLE DOCK_MONETARIO (
     PRIMARY KEY (DMIDARQ, DMNRLINHA)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Linhas do arquivo Dock, leiaute portador. A8 (JD_SP_DOCK_PORTADOR_INCLUIR, parâmetros na ordem [n]), A7.
+-- Linhas do arquivo Dock, leiaute portador. Externos (JD_SP_DOCK_PORTADOR_INCLUIR, parâmetros na ordem [n]), relatórios.
 DROP TABLE IF EXISTS DOCK_PORTADOR;
 CREATE TABLE DOCK_PORTADOR (
     DPIDARQ           INT          NOT NULL,        -- [0]

@@ -1,4 +1,4 @@
--- Referência (A1): alíquotas de IOF, cotações, indexadores, modalidades, históricos financeiros, ocorrências e
+-- Referência: alíquotas de IOF, cotações, indexadores, modalidades, históricos financeiros, ocorrências e
 -- parâmetros do back-office. As tabelas MODALIDADE, HISTFIN, OCORRENCIA e OCORRENCIA_LANCAMENTO estão em
 -- 01_tabelas_comuns.sql; as demais tabelas desta área ficam aqui.
 
@@ -365,7 +365,7 @@ BEGIN
      ORDER BY L.OLDTOCOR, L.OLCODIGO;
 END //
 
--- O código gerado sai no último parâmetro. Também chamado por BoOperacao.AlterarModalidadeOperacao (A3).
+-- O código gerado sai no último parâmetro. Também chamado por BoOperacao.AlterarModalidadeOperacao.
 DROP PROCEDURE IF EXISTS JD_SP_OCORRENCIA_LANCAMENTO_INCLUIR_V2 //
 CREATE PROCEDURE JD_SP_OCORRENCIA_LANCAMENTO_INCLUIR_V2(IN pCodOcor INT, IN pNumeroOperacao VARCHAR(20), IN pNumeroParcela INT,
                                                         IN pDataLancamento DATETIME, IN pDataOcorrencia DATETIME,

@@ -1,4 +1,4 @@
--- A3 operações: contratos, parcelas, saldos e aquisições (BoOperacao, BoParcela, BoSaldo, BoAquisicaoOperacao).
+-- Operações: contratos, parcelas, saldos e aquisições (BoOperacao, BoParcela, BoSaldo, BoAquisicaoOperacao).
 -- Tabelas comuns (OPERACAO, PARCELAS, EXTRATO_MOVIMENTACAO, CLIENTE...) em 01_tabelas_comuns.sql; aqui só as desta área.
 -- Datas nulas que o dispatcher lê sem proteção saem como 2079-02-02 (Constantes.DataIndeterminada), números como 0.
 
@@ -17,7 +17,7 @@ CREATE TABLE OPERACAO_CARTAO (
 
 -- Refinanciamentos: a operação ORNROPER (nova) liquidou a operação ORNROPERRENEG (refinanciada), com os números da
 -- refinanciada na data do refinanciamento. Nenhum Bo grava (vem da esteira de propostas); JD_SP_OPERACAO_REFIN_CONSULTAR_V2
--- lê. Cliente, CPF, matrícula e nº externo saem da operação refinanciada e do seu cliente. A7 (relatório de refin) lê.
+-- lê. Cliente, CPF, matrícula e nº externo saem da operação refinanciada e do seu cliente. O relatório de refin lê.
 DROP TABLE IF EXISTS OPERACAO_REFIN;
 CREATE TABLE OPERACAO_REFIN (
     ORNROPER       VARCHAR(20)  NOT NULL,
@@ -45,7 +45,7 @@ CREATE TABLE OPERACAO_REFIN_PARCELAS (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Operações adquiridas, uma por linha de um arquivo importado (ARQUIVOS.ARIDARQ). Parâmetros de
--- JD_SP_AQUISICAO_OPERACAO_INCLUIR_V7 na ordem [n]. A5 (layout de captura da aquisição) e A7 podem ler.
+-- JD_SP_AQUISICAO_OPERACAO_INCLUIR_V7 na ordem [n]. A cessão (layout de captura da aquisição) e os relatórios podem ler.
 DROP TABLE IF EXISTS AQUISICAO_OPERACAO;
 CREATE TABLE AQUISICAO_OPERACAO (
     AOIDARQ         INT          NOT NULL,         -- [0]

@@ -1,4 +1,4 @@
--- A4 movimentos: baixa, estorno (parcela e operação), cancelamento de movimentação, créditos a devolver, renegociação e
+-- Movimentos: baixa, estorno (parcela e operação), cancelamento de movimentação, créditos a devolver, renegociação e
 -- seguro. Agem sobre OPERACAO, PARCELAS, EXTRATO_MOVIMENTACAO, EXTRATO_FINANCEIRO, OPERACAO_BENEFICIARIO e SEGURO
 -- (db/01_tabelas_comuns.sql); as tabelas próprias da área ficam aqui.
 --

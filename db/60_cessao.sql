@@ -1,4 +1,4 @@
--- Cessão (A5): cessões (BoCessao), consultas de lançamento e do que foi cedido (BoCessaoOperacao) e remessas às
+-- Cessão: cessões (BoCessao), consultas de lançamento e do que foi cedido (BoCessaoOperacao) e remessas às
 -- administradoras MCC, VortX e Sicredi (BoCessaoMCC, BoCessaoVortX, BoCessaoSicredi).
 -- Tabelas de 01_tabelas_comuns.sql: CESSAO, CESSAO_OPERACAO, CESSAO_PARCELAS, CESSAO_MCC(_LIQUIDACAO),
 -- CESSAO_VORTX(_LIQUIDACAO), FIDC, OPERACAO, PARCELAS, CLIENTE, EMPREGADOR, MODALIDADE.

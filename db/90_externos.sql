@@ -1,4 +1,4 @@
--- Externos e conciliação (A8): CrediLink, consultas a fontes, lista restritiva, Não Perturbe, Dock, captura de
+-- Externos e conciliação: CrediLink, consultas a fontes, lista restritiva, Não Perturbe, Dock, captura de
 -- pagamentos do empregador, glosa e convênios de conciliação automática.
 -- Tabelas comuns usadas aqui (db/01_tabelas_comuns.sql): SERVICOS, SERVICOS_PARAMETROS, ARQUIVOS, ARQUIVO_DETALHE,
 -- PARCELAS_CONFIRMACAO, PARCELAS, OPERACAO, CLIENTE, EMPREGADOR, DOCK_MONETARIO, DOCK_PORTADOR.
