@@ -24,8 +24,8 @@ namespace IXTEREN.Back.Tests
         public static string NovaOperacao(int pQtd, string pCPF = null)
         {
             int cliente = BancoTeste.Numero();
-            string operacao = "A4" + BancoTeste.Numero();
-            BancoTeste.Executar("INSERT INTO CLIENTE (CLCODCLI, CLCPF, CLNOMECLI) VALUES (@p0, @p1, 'Cliente A4')", cliente, pCPF ?? cliente.ToString());
+            string operacao = "MV" + BancoTeste.Numero();
+            BancoTeste.Executar("INSERT INTO CLIENTE (CLCODCLI, CLCPF, CLNOMECLI) VALUES (@p0, @p1, 'Cliente de movimentos')", cliente, pCPF ?? cliente.ToString());
             BancoTeste.Executar("INSERT INTO OPERACAO (OPNROPER, OPCODCLI, OPDTBASE, OPQTDPARC) VALUES (@p0, @p1, '2024-01-02', @p2)", operacao, cliente, pQtd);
             for (int i = 1; i <= pQtd; i++)
                 BancoTeste.Executar("INSERT INTO PARCELAS (PANROPER, PANRPARC, PACNTRL, PAVLRPR, PAVLRJR, PADTVCTO, PASLDXPR, PASLDXJR) " +
@@ -37,7 +37,7 @@ namespace IXTEREN.Back.Tests
         public static int NovoHistorico(int pCodigoEstorno = 0)
         {
             int codigo = BancoTeste.Numero();
-            BancoTeste.Executar("INSERT INTO HISTFIN (HFCODMOV, HFDESCR, HFATIVA, HFCODMOVLNC) VALUES (@p0, 'Histórico A4', 'S', @p1)", codigo, pCodigoEstorno);
+            BancoTeste.Executar("INSERT INTO HISTFIN (HFCODMOV, HFDESCR, HFATIVA, HFCODMOVLNC) VALUES (@p0, 'Histórico de movimentos', 'S', @p1)", codigo, pCodigoEstorno);
             return codigo;
         }
 
@@ -175,7 +175,7 @@ namespace IXTEREN.Back.Tests
             Assert.Equal("C", BancoTeste.Valor("SELECT SGSTATUS FROM SEGURO WHERE SGNROPER = @p0", operacao));
             MsgWarningException aviso = Assert.Throws<MsgWarningException>(() => bo.PermiteEstornoOperacao(operacao, Movimento.DataBaixa, false));
             Assert.Equal("Operação já estornada!", aviso.Message);
-            Assert.Throws<NotFoundException>(() => bo.PermiteEstornoOperacao("A4X" + BancoTeste.Numero(), Movimento.DataBaixa, false));
+            Assert.Throws<NotFoundException>(() => bo.PermiteEstornoOperacao("MVX" + BancoTeste.Numero(), Movimento.DataBaixa, false));
         }
 
         [Fact]
@@ -233,7 +233,7 @@ namespace IXTEREN.Back.Tests
         [Fact]
         public void IncluiListaEDevolveComLancamentoNoExtrato()
         {
-            string cpf = "A4" + BancoTeste.Numero();
+            string cpf = "MV" + BancoTeste.Numero();
             string operacao = Movimento.NovaOperacao(1, cpf);
             int historico = Movimento.NovoHistorico();
             BoCreditosDevolver bo = new BoCreditosDevolver();
@@ -255,7 +255,7 @@ namespace IXTEREN.Back.Tests
         [Fact]
         public void IncluiConsultaListaEMudaStatus()
         {
-            string cpf = "A4" + BancoTeste.Numero();
+            string cpf = "MV" + BancoTeste.Numero();
             string operacao = Movimento.NovaOperacao(2, cpf);
             string chave = "PK" + BancoTeste.Numero();
             DateTime vencimento = new DateTime(2024, 4, 10);

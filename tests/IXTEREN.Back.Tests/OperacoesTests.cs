@@ -22,7 +22,7 @@ namespace IXTEREN.Back.Tests
         public static int Modalidade(int pTipoCalculo)
         {
             return Convert.ToInt32(BancoTeste.Valor("INSERT INTO MODALIDADE (MODESCRICAO, MOTPCALCSALDODEV) VALUES (@p0, @p1); SELECT LAST_INSERT_ID();",
-                "Modalidade A3 " + pTipoCalculo, pTipoCalculo));
+                "Modalidade de operação " + pTipoCalculo, pTipoCalculo));
         }
 
         public static int Historico(string pDescricao, int pHistoricoVinculado)
@@ -51,7 +51,7 @@ namespace IXTEREN.Back.Tests
                 numero.ToString(), "Cliente " + numero, "M" + numero));
             return new Operacao
             {
-                NumeroOperacao = "A3-" + numero,
+                NumeroOperacao = "OP-" + numero,
                 NumeroProposta = numero,
                 TipoProposta = TipoProposta.Nova,
                 CodigoCliente = cliente,
@@ -125,7 +125,7 @@ namespace IXTEREN.Back.Tests
 
             Operacao lida = bo.ConsultarOperacaoDadosBasicos(numero);
             Assert.Equal("Empregador " + operacao.CodigoEmpregador, lida.NomeEmpregador);
-            Assert.Equal("Modalidade A3 0", lida.NomeModalidade);
+            Assert.Equal("Modalidade de operação 0", lida.NomeModalidade);
             Assert.Equal(Constantes.DataIndeterminada, lida.DataLiquidacao);
             Assert.Equal(TipoConta.Corrente, lida.Cliente.DadosBancarios.TipoConta);
             Assert.Contains(bo.ConsultarOperacoesRegularizar(), o => o.NumeroOperacao == numero && o.LayoutConsig == "L1");
