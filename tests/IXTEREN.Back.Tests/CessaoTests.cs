@@ -127,13 +127,13 @@ namespace IXTEREN.Back.Tests
             string comErro = DadosCessao.NovaOperacao(BancoTeste.Numero(), 1);
             DadosCessao.Ceder(cessao, enviada, 1);
             DadosCessao.Ceder(cessao, comErro, 1);
-            Assert.Equal(2, bo.ConsultarOperacoesRemessa(cessao, 1, 3).Tables[0].Rows.Count);
+            Assert.Equal(2, bo.ConsultarOperacoesRemessa(cessao, 1, (int)TipoSistemaExternoCessao.Sicredi).Tables[0].Rows.Count);
 
             bo.IncluirOperacaoCessao(1, cessao, enviada, 1, StatusProcessamento.Sucesso, "ID" + enviada, "ok");
             bo.IncluirOperacaoCessao(1, cessao, comErro, 1, StatusProcessamento.Erro, "ID" + comErro, "falhou");
 
-            Assert.Equal(comErro, Assert.Single(bo.ConsultarOperacoesRemessa(cessao, 1, 3).Tables[0].Rows.Cast<DataRow>())["CONROPER"]);
-            Assert.Empty(bo.ConsultarOperacoesRemessa(cessao, 1, 1).Tables[0].Rows);
+            Assert.Equal(comErro, Assert.Single(bo.ConsultarOperacoesRemessa(cessao, 1, (int)TipoSistemaExternoCessao.Sicredi).Tables[0].Rows.Cast<DataRow>())["CONROPER"]);
+            Assert.Empty(bo.ConsultarOperacoesRemessa(cessao, 1, (int)TipoSistemaExternoCessao.MCC).Tables[0].Rows);
         }
     }
 

@@ -13,7 +13,7 @@ namespace IXTEREN.Back.Tests
 {
     /// <summary>
     /// Cadastros de apoio (cliente, empregador, modalidade, histórico) por SQL e operações pelo BoOperacao.
-    /// Cada operação tem duas parcelas: PR 80 + JR 5 + RAP 15 (face 100), IOC 1.
+    /// Cada parcela: PR 80 + JR 5 + RAP 15 (face 100), IOC 1; uma por vencimento dado.
     /// </summary>
     internal static class DadosOperacao
     {
@@ -382,7 +382,7 @@ namespace IXTEREN.Back.Tests
             Assert.Equal(new[] { 1, 2 }, lote[0].Parcelas.Select(p => p.NumeroParcela));
             Assert.Equal(Sexo.Feminino, lote[1].DadosCliente.Sexo);
             Assert.Equal(EstadoCivil.Casado, lote[1].DadosCliente.EstadoCivil);
-            Assert.Equal(new DateTime(2079, 2, 2), lote[1].DadosCliente.DataDeNascimento);
+            Assert.Equal(Constantes.DataIndeterminada, lote[1].DadosCliente.DataDeNascimento);
             Assert.Equal(TipoProposta.Nova, lote[1].TipoProposta);
             Assert.Equal(StatusProcessamento.NaoProcessado, lote[1].StatusProcessamento);
             Assert.Empty(lote[1].Parcelas);

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using IXTEREN.Back.BLL;
 using Xunit;
+using static IXTEREN.Back.DML.TiposBack;
 
 namespace IXTEREN.Back.Tests
 {
@@ -34,8 +35,8 @@ namespace IXTEREN.Back.Tests
             object cliente = BancoTeste.Valor("INSERT INTO CLIENTE (CLCPF, CLNOMECLI) VALUES (@p0, 'Cliente'); SELECT LAST_INSERT_ID()", c.Cpf);
             string operacao = "INSERT INTO OPERACAO (OPNROPER, OPTPPROP, OPCODCLI, OPDTBASE, OPVLRSOL, OPVLRFIN, OPVLRLIQ, OPQTDPARC, " +
                               "OPCODEMPR, OPDTLIQ) VALUES (@p0, @p1, @p2, @p3, @p4, @p4 + 100, @p4 - 100, 3, @p5, @p6)";
-            BancoTeste.Executar(operacao, c.Op1, 3, cliente, b, 1000.0, n, null);
-            BancoTeste.Executar(operacao, c.Op2, 2, cliente, b, 500.0, n, b.AddDays(5));
+            BancoTeste.Executar(operacao, c.Op1, (int)TipoProposta.CompraDivida, cliente, b, 1000.0, n, null);
+            BancoTeste.Executar(operacao, c.Op2, (int)TipoProposta.Refinanciamento, cliente, b, 500.0, n, b.AddDays(5));
             string parcela = "INSERT INTO PARCELAS (PANROPER, PANRPARC, PAVLRPR, PAVLRJR, PADTVCTO, PADTLIQ) VALUES (@p0, @p1, 400, 100, @p2, @p3)";
             BancoTeste.Executar(parcela, c.Op1, 1, b.AddDays(30), b.AddDays(30));
             BancoTeste.Executar(parcela, c.Op1, 2, b.AddDays(60), null);
