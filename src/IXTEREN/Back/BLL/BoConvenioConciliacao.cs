@@ -37,15 +37,15 @@ namespace IXTEREN.Back.BLL
               ? pDiasCorte + pDiasCorridosAposDataCorte - DateExtensions.LastDayOfThisMonth(DateTime.Now).Day
               : pDiasCorte + pDiasCorridosAposDataCorte;
 
-            // Holds the target month, not a year. In December it becomes 13, which still works
-            // because it is only used as a month offset below.
-            int lAnoCorteCorte = (pDiasCorte + pDiasCorridosAposDataCorte) > DateExtensions.LastDayOfThisMonth(DateTime.Now).Day //Caso o corte caia fora do mês, pega o próximo mês
+            // In December it becomes 13, which still works because it is only used as a month
+            // offset below.
+            int lMesCorte = (pDiasCorte + pDiasCorridosAposDataCorte) > DateExtensions.LastDayOfThisMonth(DateTime.Now).Day //Caso o corte caia fora do mês, pega o próximo mês
               ? DateTime.Now.Month + 1
               : DateTime.Now.Month;
 
             // Starts from the 1st of this month, moves forward 0 or 1 month, then adds day minus
             // 1. Example: with an offset of 1 and day 5, the result is the 5th of next month.
-            pDataRemessa = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(lAnoCorteCorte - DateTime.Now.Month).AddDays(lDiaFimCorte - 1);
+            pDataRemessa = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(lMesCorte - DateTime.Now.Month).AddDays(lDiaFimCorte - 1);
 
             DispatcherConvenioConciliacao lDispatcher = new DispatcherConvenioConciliacao();
             // Arguments in order: current year and month, today, the first day of next month, the

@@ -87,9 +87,7 @@ namespace IXTEREN.Back.BLL
             lancOcorr.NumeroParcela = pNrParc;
             lancOcorr.DataOcorrencia = pDtOcor;
 
-            LancamentosOcorrencias listaOcorrLanc = new DispatcherOcorrencia().ConsultarLancamentosOcor(lancOcorr);
-
-            return listaOcorrLanc;
+            return new DispatcherOcorrencia().ConsultarLancamentosOcor(lancOcorr);
 
         }//ConsultarLancamentosOcor
 

@@ -195,8 +195,7 @@ namespace IXTEREN.Back.BLL
                     }
                 }
 
-                // The operation header is updated only after all installments so it sees the same
-                // transaction.
+                // The operation header is updated after all installments, in the same transaction.
                 dispatcherOperacao.AlterarVencimentoOperacao(pNumeroContrato, pTaxaAP_am, pTaxaNOM_am,
                     pTaxaCET_am, pDt1Vcto, pDtUltVcto, pCodigoUsuario);
 
@@ -236,9 +235,9 @@ namespace IXTEREN.Back.BLL
 
                 if (pOperacao.Beneficiarios != null)
                 {
-                    foreach (var t in pOperacao.Beneficiarios)
+                    foreach (var beneficiario in pOperacao.Beneficiarios)
                     {
-                        dispatcherOperacao.IncluirOperacaoBeneficiario(t);
+                        dispatcherOperacao.IncluirOperacaoBeneficiario(beneficiario);
                     }
                 }
 
@@ -305,9 +304,7 @@ namespace IXTEREN.Back.BLL
 
         public Operacoes ConsultarOperacoesRegularizar()
         {
-            Operacoes listaOperacoes = new DispatcherOperacao().ConsultarOperacoesRegularizar();
-
-            return listaOperacoes;
+            return new DispatcherOperacao().ConsultarOperacoesRegularizar();
 
         }//ConsultarOperacoesRegularizar
 

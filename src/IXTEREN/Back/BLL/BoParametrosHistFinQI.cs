@@ -11,9 +11,7 @@ namespace IXTEREN.Back.BLL
     {
         public ParametrosHistFinQILista Consultar()
         {
-            ParametrosHistFinQILista parms = new DispatcherParametrosHistFinQI().Consultar();
-
-            return parms;
+            return new DispatcherParametrosHistFinQI().Consultar();
 
         }//Consultar
 

@@ -12,8 +12,8 @@ namespace IXTEREN.Back.BLL
     public class BoRelatorios
     {
         /// <summary>
-        /// Detailed version: passes "N" as the last flag, while the summary version below sends no
-        /// such flag.
+        /// Detailed version: passes "N" as the last flag; the summary version below goes through the
+        /// dispatcher's Sintetico method, which sends "S".
         /// </summary>
         public DataSet ObterOperacoesRealizadas(int pCodigoModalidade, int pCodigoPromotora, List<int> pListaEmpregador, DateTime pDataIni,
             DateTime pDataFim, int pTipoProposta)

@@ -10,7 +10,7 @@ using static IXTEREN.Back.DML.TiposBack;
 namespace IXTEREN.Back.BLL
 {
     /// <summary>
-    /// Classe que implementa as chamadas de classe d3, para serem consumidas pelas camadas superiores
+    /// Classe que implementa as chamadas à camada DAL (DispatcherServicos), para serem consumidas pelas camadas superiores
     /// </summary>
     public class BoServicos
     {
