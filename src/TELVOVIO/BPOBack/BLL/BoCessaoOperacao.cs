@@ -22,11 +22,11 @@ namespace TELVOVIO.BPOBack.BLL
         public void LancarCessao(int pIDArquivo, string pNumeroCessao, CessaoParcelas pListaParcelas)
         {
             DispatcherCessaoOperacao Dispatcher = new DispatcherCessaoOperacao();
-            DispatcherTransacionalJD dt = new DispatcherTransacionalJD();
+            DispatcherTransacionalJD DispatcherTransacional = new DispatcherTransacionalJD();
 
-            dt.AddDispatcher(Dispatcher);
+            DispatcherTransacional.AddDispatcher(Dispatcher);
             // The temporary table, the rows and the posting share this one transaction.
-            dt.BeginTrans();
+            DispatcherTransacional.BeginTrans();
             // Tracks whether Commit ran, so that the catch block never rolls back a transaction
             // that is already committed.
             Boolean Commited = false;
@@ -36,9 +36,9 @@ namespace TELVOVIO.BPOBack.BLL
                 // The temporary table has to exist before any rows are written to it.
                 Dispatcher.CriarTabelaTemporariaCessaoLancamento();
 
-                foreach (CessaoParcela Cessao in pListaParcelas)
+                foreach (CessaoParcela Parcela in pListaParcelas)
                 {
-                    Dispatcher.GravarLinhaPARCCESSAO( Cessao.NumeroLinha, Cessao.NumeroCessao, Cessao.DataCessao, Cessao.NumeroContrato, Cessao.NumeroParcela, Cessao.ValorCedido);
+                    Dispatcher.GravarLinhaPARCCESSAO( Parcela.NumeroLinha, Parcela.NumeroCessao, Parcela.DataCessao, Parcela.NumeroContrato, Parcela.NumeroParcela, Parcela.ValorCedido);
                 }
 
                 // The result counts the lines with errors. Zero means every line was posted.
@@ -46,7 +46,7 @@ namespace TELVOVIO.BPOBack.BLL
 
                 // The commit happens before the result is checked, so valid lines stay posted even
                 // when some lines failed.
-                dt.Commit();
+                DispatcherTransacional.Commit();
                 Commited = true;
 
                 // This exception is raised after the commit. The catch block skips the rollback,
@@ -63,7 +63,7 @@ namespace TELVOVIO.BPOBack.BLL
             {
                 // Rollback runs only when the failure happened before Commit.
                 if (!Commited)
-                    dt.Rollback();
+                    DispatcherTransacional.Rollback();
 
                 throw ex;
 
@@ -81,10 +81,10 @@ namespace TELVOVIO.BPOBack.BLL
             CessaoParcelas pListaParcelas)
         {
             DispatcherCessaoOperacao Dispatcher = new DispatcherCessaoOperacao();
-            DispatcherTransacionalJD dt = new DispatcherTransacionalJD();
+            DispatcherTransacionalJD DispatcherTransacional = new DispatcherTransacionalJD();
 
-            dt.AddDispatcher(Dispatcher);
-            dt.BeginTrans();
+            DispatcherTransacional.AddDispatcher(Dispatcher);
+            DispatcherTransacional.BeginTrans();
             Boolean Commited = false;
 
             try
@@ -92,18 +92,18 @@ namespace TELVOVIO.BPOBack.BLL
                 // The temporary table has to exist before GravarLinhaPARCRECOMPRA writes to it.
                 Dispatcher.CriarTabelaTemporariaCessaoRecompra();
 
-                foreach (CessaoParcela Cessao in pListaParcelas)
+                foreach (CessaoParcela Parcela in pListaParcelas)
                 {
                     // Only the line, assignment, contract and instalment numbers are staged. The
                     // date applies to the whole batch and is passed to LancarRecompra.
-                    Dispatcher.GravarLinhaPARCRECOMPRA(Cessao.NumeroLinha, Cessao.NumeroCessao, Cessao.NumeroContrato, Cessao.NumeroParcela);
+                    Dispatcher.GravarLinhaPARCRECOMPRA(Parcela.NumeroLinha, Parcela.NumeroCessao, Parcela.NumeroContrato, Parcela.NumeroParcela);
                 }
 
                 // Any result above zero means some lines had errors.
                 int result = Dispatcher.LancarRecompra(pIDArquivo, pDataLancamento);
 
                 // The commit comes first, so valid buybacks stay even when the method then throws.
-                dt.Commit();
+                DispatcherTransacional.Commit();
                 Commited = true;
 
                 // The message mentions a file even when pIDArquivo is not positive.
@@ -116,7 +116,7 @@ namespace TELVOVIO.BPOBack.BLL
             {
                 // Rollback happens only when the failure came before the commit.
                 if (!Commited)
-                    dt.Rollback();
+                    DispatcherTransacional.Rollback();
 
                 throw ex;
             }
