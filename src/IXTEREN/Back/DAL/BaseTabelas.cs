@@ -30,7 +30,7 @@ namespace IXTEREN.Back.DAL
             dados = FactoryDados.CreateDALDados(pNomeUDL);
         }
 
-        public BaseTabelas(IDALDados pDados, string uDL, string pCodInstalacao)
+        public BaseTabelas(IDALDados pDados, string pNomeUDL, string pCodInstalacao)
         {
             if (pDados != null)
             {
@@ -38,7 +38,7 @@ namespace IXTEREN.Back.DAL
                 return;
             }
 
-            dados = FactoryDados.CreateDALDados(uDL, pCodInstalacao);
+            dados = FactoryDados.CreateDALDados(pNomeUDL, pCodInstalacao);
         }
 
         public BaseTabelas(IDALDados pDados, string pNomeSistema, string pTipoDeRecuperacaoUsuarioSenhaBase, string pCodigoBackOffice, tpBaseConexao pTpBase)
@@ -90,8 +90,7 @@ namespace IXTEREN.Back.DAL
 
         public int ExecutarRequisicao(string pRequisicao, ref object[] pChave)
         {
-            int Retorno = dados.ExecuteCmd(pRequisicao, ref pChave);
-            return Retorno;
+            return dados.ExecuteCmd(pRequisicao, ref pChave);
         }
 
         /// <summary>
@@ -99,7 +98,7 @@ namespace IXTEREN.Back.DAL
         /// </summary>
         public void ExecutarRequisicao(string pRequisicao, string[] pParamName, ref object[] pValor, DbType[] pTipos, ParameterDirection[] pDirection)
         {
-            int Retorno = dados.ExecuteCmdSemValidacao(pRequisicao, pParamName, ref pValor, pTipos, pDirection);
+            dados.ExecuteCmdSemValidacao(pRequisicao, pParamName, ref pValor, pTipos, pDirection);
         }
 
         public void ExecutarQuery(string pSQL)
@@ -138,8 +137,7 @@ namespace IXTEREN.Back.DAL
         {
             // The reader keeps the connection open; the caller must call CloseConnection after
             // reading it.
-            var obj = dados.ExecuteReader_REQUER_CLOSE_CONNECTION(pProcName, pParamName, ref pValor, pTipo, pDirecao, timeOut, out codRetorno);
-            return obj;
+            return dados.ExecuteReader_REQUER_CLOSE_CONNECTION(pProcName, pParamName, ref pValor, pTipo, pDirecao, timeOut, out codRetorno);
         }
 
         /// <summary>

@@ -82,8 +82,8 @@ namespace IXTEREN.Back.DAL
 
         #region Metodos privados
         /// <summary>
-        /// Every column is converted without a DBNull check, so a null in any of them, including
-        /// the change date and change user, makes Convert throw.
+        /// Every column is converted without a DBNull check, so a null in a number or date column,
+        /// the change date included, makes Convert throw; a null user column comes back as "".
         /// </summary>
         private AliquotaIOF PreencherDataSetAliquotaIOF(DataRow dr)
         {

@@ -116,8 +116,8 @@ namespace IXTEREN.Back.DAL
                 pNomeArquivo,
                 pCodigoPromotora
             };
-            // The existence check is negated here, so this returns true when the lookup finds no
-            // row for that type, name and promoter.
+            // The procedure's return code is not 0 when a file with that type, name and promoter
+            // exists, so the check is negated: true when the file exists.
             return !AcessoTabelasIXTEREN.VerificarExistenciaDeRegistro(PROC_ARQUIVOS_EXISTE_NOME, ref parametros);
         }
 
@@ -363,7 +363,7 @@ namespace IXTEREN.Back.DAL
 
             // Every column must be present and not DBNull; Convert.ToDateTime throws on DBNull, so
             // start and end times must be filled even for files still pending.
-            Arquivo Arquivo = new Arquivo
+            return new Arquivo
             {
                 IdArquivo = Convert.ToInt32(dr["ARIDARQ"]),
                 TipoArquivo = ConverterTipoArquivo(Convert.ToInt32(dr["ARTPARQ"])),
@@ -380,8 +380,6 @@ namespace IXTEREN.Back.DAL
                 ChaveExterna3 = Convert.ToString(dr["ARCHVEXT3"]),
                 ChaveExterna4 = Convert.ToString(dr["ARCHVEXT4"])
             };
-
-            return Arquivo;
         }
 
         #endregion

@@ -108,42 +108,42 @@ namespace IXTEREN.Back.DAL
         {
             // Maps the procedure's return codes to messages; unlisted codes, such as 4, produce
             // "Erro 4 não identificado!".
-            string pDescricaoErro = string.Empty;
+            string descricaoErro = string.Empty;
 
             if (pCodigoErro == 1)
-                pDescricaoErro = "Parcela não pode ser calculada!";
+                descricaoErro = "Parcela não pode ser calculada!";
             else if (pCodigoErro == 2)
-                pDescricaoErro = "Valor do Pagamento é inferior ao Saldo Devedor da Parcela!";
+                descricaoErro = "Valor do Pagamento é inferior ao Saldo Devedor da Parcela!";
             else if (pCodigoErro == 3)
-                pDescricaoErro = "Parcela está liquidada!";
+                descricaoErro = "Parcela está liquidada!";
             else if (pCodigoErro == 6)
-                pDescricaoErro = "Valor do Pagamento não pode ser zero para pagamentos parciais!";
+                descricaoErro = "Valor do Pagamento não pode ser zero para pagamentos parciais!";
             else if (pCodigoErro == 7)
-                pDescricaoErro = "Histórico Financeiro inválido!";
+                descricaoErro = "Histórico Financeiro inválido!";
             else if (pCodigoErro == 9)
-                pDescricaoErro = "Data do Movimento não pode ser maior que a data do sistema!";
+                descricaoErro = "Data do Movimento não pode ser maior que a data do sistema!";
             else if (pCodigoErro == 10)
-                pDescricaoErro = "Data do Movimento deve ser superior a data do último fechamento!";
+                descricaoErro = "Data do Movimento deve ser superior a data do último fechamento!";
             else if (pCodigoErro == 11)
-                pDescricaoErro = "Parcela não localizada!";
+                descricaoErro = "Parcela não localizada!";
             else if (pCodigoErro == 12)
-                pDescricaoErro = "Data do Movimento deve ser maior que a Data Base do Contrato!";
+                descricaoErro = "Data do Movimento deve ser maior que a Data Base do Contrato!";
             else if (pCodigoErro == 13)
-                pDescricaoErro = "Data do Movimento não pode ser anterior a data do último lançamento!";
+                descricaoErro = "Data do Movimento não pode ser anterior a data do último lançamento!";
             else if (pCodigoErro == 16)
-                pDescricaoErro = "Valor da Baixa é superior ao máximo permitido!";
+                descricaoErro = "Valor da Baixa é superior ao máximo permitido!";
             else if (pCodigoErro == 17)
-                pDescricaoErro = "Data do Movimento diferente da data de referência de cálculo!";
+                descricaoErro = "Data do Movimento diferente da data de referência de cálculo!";
             else if (pCodigoErro == 28)
-                pDescricaoErro = "Não é permitido Movimento em dia não útil!";
+                descricaoErro = "Não é permitido Movimento em dia não útil!";
             else if (pCodigoErro == 31)
-                pDescricaoErro = "Número do Contrato não localizado!";
+                descricaoErro = "Número do Contrato não localizado!";
             else if (pCodigoErro == 32)
-                pDescricaoErro = "Cliente do Contrato não localizado!";
+                descricaoErro = "Cliente do Contrato não localizado!";
             else
-                pDescricaoErro = string.Format("Erro {0} não identificado!", pCodigoErro);
+                descricaoErro = string.Format("Erro {0} não identificado!", pCodigoErro);
 
-            return pDescricaoErro;
+            return descricaoErro;
         }
 
         public void CriarTabelaTemporariaPARCBXA()
@@ -151,7 +151,7 @@ namespace IXTEREN.Back.DAL
             // A # table lives only for the session, so this must run on the same connection as
             // GravaTempPARCBXA and BaixarParcelasLote. It drops any leftover copy first, and the
             // unique index rejects a duplicate operation, instalment and control number.
-            string pQuery = @"If Object_Id( 'tempdb..#PARCELA_BXA') IS NOT NULL DROP TABLE #PARCELA_BXA
+            string query = @"If Object_Id( 'tempdb..#PARCELA_BXA') IS NOT NULL DROP TABLE #PARCELA_BXA
 
                 Create Table #PARCELA_BXA (PBNROPER Varchar(15) Not Null, PBNRPARC INT Not Null, PBCNTRL INT Not Null, PBDTMOV SmallDateTime Not Null, PBTPMOV Int Not Null, PBVLRPAGO Float Not Null, PBCODHFIN INT Not Null, PBCODREC Varchar(5) Not Null,
                                         PBCODACOB Varchar(3) Null, PBNRLNH Integer Not Null,PBCODMOV Varchar(2) Not Null, PBSLDGDT Float Not Null, PBSLDGRAP Float Not Null, PBSITPARC Tinyint Not Null, PBCODERRO Integer Not Null, PBDTVCTO SmallDateTime Null, 
@@ -161,7 +161,7 @@ namespace IXTEREN.Back.DAL
   
                 Create Index #PARCELA_BXA_IN2 On #PARCELA_BXA( PBSITPARC )";
 
-            AcessoTabelasIXTEREN.ExecutarQuery(pQuery);
+            AcessoTabelasIXTEREN.ExecutarQuery(query);
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace IXTEREN.Back.DAL
             {
                 foreach (DataRow linhaDataRow in ds.Tables[0].Rows)
                 {
-                    Banco banco = PreencherDataSetBanco(linhaDataRow);
-                    bancos.Add(banco);
+                    bancos.Add(PreencherDataSetBanco(linhaDataRow));
                 }
             }
 
@@ -79,7 +78,7 @@ namespace IXTEREN.Back.DAL
 
         private Banco PreencherDataSetBanco(DataRow dr)
         {
-            Banco banco = new Banco()
+            return new Banco()
             {
                 CodigoBanco = Convert.ToInt32(dr["BCCODBANCO"]),
                 NomeBanco = Convert.ToString(dr["BCNOMEBANCO"]),
@@ -89,8 +88,6 @@ namespace IXTEREN.Back.DAL
                 NumeroConta = Convert.ToString(dr["BCNRCC"]),
                 DVConta = Convert.ToString(dr["BCNRCCDV"])
             };
-
-            return banco;
         }
 
         public void AtualizarBanco(Banco banco)

@@ -56,8 +56,8 @@ namespace IXTEREN.Back.DAL
 
         /// <summary>
         /// The order here is operation, status, unique ID, message, timestamp. This differs from
-        /// the include call, where the unique ID follows the status. Keep each array aligned with
-        /// its own procedure.
+        /// the include call, where the timestamp comes before the status. Keep each array aligned
+        /// with its own procedure.
         /// </summary>
         public void AtualizarStatusCessaoMCC(string pNumeroOperacao, string pIDUnico, TiposBack.StatusProcessamento pStatusProcessamento, string pMensagem)
         {

@@ -51,8 +51,8 @@ namespace IXTEREN.Back.DAL
         }
 
         /// <summary>
-        /// The unique ID comes after the status here, unlike in the include call. Keep the order
-        /// matched to this procedure.
+        /// The timestamp comes last here, unlike in the include call, where it comes before the
+        /// status. Keep the order matched to this procedure.
         /// </summary>
         public void AtualizarStatusCessaoVortX(string pNumeroOperacao, string pIDUnico, TiposBack.StatusProcessamento pStatusProcessamento, string pMensagem)
         {

@@ -149,7 +149,7 @@ namespace IXTEREN.Back.DAL
         /// </summary>
         private DML.RemessaConciliacao ConverterDataRowEmRemessaConciliacao(DataRow dr)
         {
-            DML.RemessaConciliacao retorno = new DML.RemessaConciliacao
+            return new DML.RemessaConciliacao
             {
                 AnoReferencia = dr.ExisteCampo("AnoReferencia") ? dr.FieldToInt("AnoReferencia") : 0,
                 ArquivoRemessaId = dr.ExisteCampo("ArquivoRemessaId") ? (int?)dr.FieldToInt("ArquivoRemessaId") : null,
@@ -166,11 +166,9 @@ namespace IXTEREN.Back.DAL
                 QuantidadeEmpregadores = dr.ExisteCampo("QuantidadeEmpregadores") ? dr.FieldToInt("QuantidadeEmpregadores") : 0,
                 QuantidadeParcelas = dr.ExisteCampo("QuantidadeParcelas") ? dr.FieldToInt("QuantidadeParcelas") : 0,
                 ServicoId = dr.ExisteCampo("ServicoId") ? (int?)dr.FieldToInt("ServicoId") : null,
-                Status = (DML.StatusRemessa)(dr.ExisteCampo("Status") ? dr.FieldToInt("Status", 1) : 1),
+                Status = (DML.StatusRemessa)(dr.ExisteCampo("Status") ? dr.FieldToInt("Status", (int)DML.StatusRemessa.Pendente) : (int)DML.StatusRemessa.Pendente),
                 ValorTotalPagamentos = dr.ExisteCampo("ValorTotalPagamentos") ? dr.FieldToDouble("ValorTotalPagamentos") : 0
             };
-
-            return retorno;
         }
     }
 }

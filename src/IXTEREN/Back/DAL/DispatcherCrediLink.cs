@@ -149,39 +149,27 @@ namespace IXTEREN.Back.DAL
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.Email)
                 {
-                    IXTEREN.Back.DML.CrediLinkEmail itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkEmail>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkEmail>(strXML);
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.Telefone)
                 {
-                    IXTEREN.Back.DML.CrediLinkTelefone itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkTelefone>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkTelefone>(strXML);
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.VeiculosPlaca)
                 {
-                    IXTEREN.Back.DML.CrediLinkVeiculos itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.VeiculosCPFCNPJ)
                 {
-                    IXTEREN.Back.DML.CrediLinkVeiculos itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.VeiculosChassi)
                 {
-                    IXTEREN.Back.DML.CrediLinkVeiculos itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
                 }
                 else if (pMetodo == IXTEREN.Back.DML.TiposBack.MetodosCrediLink.VeiculosRenavam)
                 {
-                    IXTEREN.Back.DML.CrediLinkVeiculos itemRetorno = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
-                    reg = itemRetorno;
-                    reg = itemRetorno;
+                    reg = XmlUtil.Deserializar<IXTEREN.Back.DML.CrediLinkVeiculos>(strXML);
                 }
             }
             return reg;

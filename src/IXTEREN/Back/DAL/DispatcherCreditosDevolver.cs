@@ -63,9 +63,7 @@ namespace IXTEREN.Back.DAL
             object[] values = { pNumeroOperacao, pCPF, pDtMovIni, pDtMovFim, pStatus.ToDefaultValue()};
 
             
-            DataSet res = AcessoTabelasIXTEREN.ObterRegistros(PROC_CONSULTAR_CREDITOSDEVOLVER_LISTA, ref values);
-            
-            return res;
+            return AcessoTabelasIXTEREN.ObterRegistros(PROC_CONSULTAR_CREDITOSDEVOLVER_LISTA, ref values);
         }
 
 

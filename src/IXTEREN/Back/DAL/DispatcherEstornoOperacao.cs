@@ -24,7 +24,7 @@ namespace IXTEREN.Back.DAL
         /// <returns></returns>
         public bool PermiteEstornoOperacao(string pNumeroContrato, DateTime pDataEstorno, bool pFechamentoContabil)
         {
-            bool bEstornimentoPermitido = true;
+            bool bEstornoPermitido = true;
 
             // The accounting-close flag goes to the procedure as "S" or "N", not as a boolean.
             var parameters = new object[] { pNumeroContrato, pDataEstorno, pFechamentoContabil ? "S" : "N" };
@@ -54,7 +54,7 @@ namespace IXTEREN.Back.DAL
                 throw new Padrao.Exceptions.NotFoundException($"Operação {pNumeroContrato} não pode ser estornada!");
 
             // Only ever returns true; every refusal arrives as an exception instead.
-            return bEstornimentoPermitido;
+            return bEstornoPermitido;
         }
 
         /// <summary>

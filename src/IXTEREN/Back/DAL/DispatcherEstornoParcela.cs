@@ -12,7 +12,7 @@ namespace IXTEREN.Back.DAL
         const string PROC_ESTORNO_ESTORNARPARCELA = "JD_SP_ESTORNO_ESTORNARPARCELA_V13";
 
         /// <summary>
-        /// Procedure que realiza o estorno da Operação.
+        /// Procedure que realiza o estorno da Parcela.
         /// </summary>
         /// <param name="pNumeroContrato">Número do Contrato</param>
         /// <param name="pNumeroParcela">Número da Parcela</param>
