@@ -72,8 +72,8 @@ namespace IXTEREN.Back.DAL
         }
 
         /// <summary>
-        /// Insert has no code argument, unlike the update, so the code is assigned outside this
-        /// call.
+        /// Insert has no code argument, unlike the update: the database generates the code, and it
+        /// is not returned.
         /// </summary>
         public void IncluirFIDC(string pNome, string pCNPJ, string pBanco, string pAgencia, string pConta, string pEndereco, string pCidade, string pUf, string pCep)
         {

@@ -19,8 +19,7 @@ namespace IXTEREN.Back.DAL
 
         public void IncluirListaRestritiva(string pCpfCnpj, TiposBack.TipoSituacao pSituacao, string pTipoComando, string pLoginUsuario, string pMotivo)
         {
-            // The timestamp sent includes the time of day, unlike the date-only values used
-            // elsewhere in this layer.
+            // The timestamp is DateTime.Now from the application server, time of day included.
             var parameter = new object[] { pCpfCnpj, TiposBack.ConverterTipoSituacao(pSituacao), pTipoComando, pLoginUsuario, pMotivo, DateTime.Now };
             AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_LISTARESTRITIVA_INCLUIR, ref parameter);
         }

@@ -329,9 +329,10 @@ namespace IXTEREN.Back.DAL
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    // Each field falls back to an empty string, 0 or DateTime.MinValue when the
-                    // column is absent from the result. SaldoOperacao, CodigoBanco and Observacao
-                    // are always blank here.
+                    // Fields read through ExisteCampo fall back to an empty string, 0 or
+                    // DateTime.MinValue when the column is absent; ParcelasEmAberto reads OPQTDPARC
+                    // and OPPARCLIQ directly. SaldoOperacao, CodigoBanco and Observacao are always
+                    // blank here.
                     resultado.Add(new OperacaoRefin()
                     {
                         CPF = row.ExisteCampo("CLCPF") ? row.FieldToString("CLCPF") : string.Empty,

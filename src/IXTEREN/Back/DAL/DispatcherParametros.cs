@@ -34,8 +34,7 @@ namespace IXTEREN.Back.DAL
             object[] parametrosProcedure = PreencherParametrosProcInclusaoAlteracao(parametros);
 
            // preencher parametros procedure
-            int iRetorno = AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_ALTERAR_PARAMETROS, ref parametrosProcedure);
-            return iRetorno == 0;
+            return AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_ALTERAR_PARAMETROS, ref parametrosProcedure) == 0;
         }
 
         /// <summary>

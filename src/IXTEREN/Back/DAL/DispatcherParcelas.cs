@@ -137,8 +137,7 @@ namespace IXTEREN.Back.DAL
         }
 
         /// <summary>
-        /// Returns null when no movements are found for the contract on or around the reference
-        /// date.
+        /// Returns null when no movements are found for the contract on the reference date.
         /// </summary>
         public Parcelas ConsultarParcelasCancelamentoMovimentacao(string pNumeroContrato, DateTime pDataReferencia)
         {
@@ -214,8 +213,7 @@ namespace IXTEREN.Back.DAL
         public DataSet ConsultarParcelasLiquidacaoCNAB240(DateTime pDataInicio, DateTime pDataFim)
         {
             object[] parametros = new object[] { pDataInicio, pDataFim };
-            DataSet ds = AcessoTabelasIXTEREN.ObterRegistros(PROC_PARCELAS_LIQUIDACAO_CNAB240, ref parametros);
-            return ds;
+            return AcessoTabelasIXTEREN.ObterRegistros(PROC_PARCELAS_LIQUIDACAO_CNAB240, ref parametros);
         }
 
         /// <summary>

@@ -63,15 +63,15 @@ namespace IXTEREN.Back.DAL
             AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_INCLUIR_RENEGOCIACAO, ref inputValues);
 
             // The generated ID is read from the last array element after the call, so that 0 must
-            // stay last. Despite its name, this holds the value written back, not pProposalKey.
-            System.Int32 lProposalKey = System.Convert.ToInt32(inputValues[inputValues.Length-1]);
+            // stay last.
+            System.Int32 lIdRenegociacao = System.Convert.ToInt32(inputValues[inputValues.Length-1]);
 
             // Instalments are inserted one call at a time with no shared transaction, so a failure
             // partway through leaves the header and some instalments stored.
             foreach(Parcela parc in pParcelas)
             {
-                object[] inputValues2 = { lProposalKey, pNrOper, parc.NumeroParcela, parc.ValorMovimento };
-                AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_INCLUIR_RENEGOCIACAO_PARCELAS, ref inputValues2);
+                object[] valoresParcela = { lIdRenegociacao, pNrOper, parc.NumeroParcela, parc.ValorMovimento };
+                AcessoTabelasIXTEREN.ExecutarRequisicao(PROC_INCLUIR_RENEGOCIACAO_PARCELAS, ref valoresParcela);
             }
             
         }
