@@ -46,7 +46,7 @@ namespace IXTEREN.Back.DML
 
     /// <summary>
     /// Record returned by the phone lookup. It has the same fields as the CPF/CNPJ record plus
-    /// "whatsapp".
+    /// "whatsapp", without "ATUALIZACAO".
     /// </summary>
     [Serializable()]
     public class RegistroCrediLinkTelefone
@@ -165,8 +165,8 @@ namespace IXTEREN.Back.DML
         [System.Xml.Serialization.XmlElement("SOCIEDADES")]
         public RegistroCrediLinkCpfCnpj_Sociedades Sociedades
         {
-            // Created on first read, so Sociedades is never null unless it is read after being set
-            // to null.
+            // Created on read whenever it is null, so Sociedades is never null, even after being
+            // set to null.
             get 
             {
                 if (_sociedades == null)

@@ -42,7 +42,7 @@ namespace IXTEREN.Back.DML
         /// Holiday table is static, so one copy is shared by all callers.
         /// </summary>
         private static DataSet dadosferi;
-        private static DateTime AuxHoraIni;
+        private static DateTime horaCargaFeriados;
         #endregion
 
         #region Propriedades
@@ -52,10 +52,10 @@ namespace IXTEREN.Back.DML
             {
                 // Reloaded when it was never loaded or when it is older than 15 minutes. Until
                 // then, table changes are not seen.
-                if (dadosferi == null || AuxHoraIni.AddMinutes(15) < DateTime.Now)
+                if (dadosferi == null || horaCargaFeriados.AddMinutes(15) < DateTime.Now)
                 {
-                    dadosferi = FactoryDados.CreateDALDados("BPOBACKEND").GetDataSet("JD_SP_Feriado_Consulta");
-                    AuxHoraIni = DateTime.Now;
+                    dadosferi = FactoryDados.CreateDALDados(DAL.Ambiente.SISTEMA_IXTEREN_BACK).GetDataSet("JD_SP_Feriado_Consulta");
+                    horaCargaFeriados = DateTime.Now;
                 }
                 return DiaUtil.dadosferi;
             }
@@ -94,11 +94,11 @@ namespace IXTEREN.Back.DML
             // view being ordered by date.
             while (vCompara.Compare(vDadosferi.Tables[0].DefaultView[vIndice], Du_DtFim) <= 0)
             {
-                int _Aux1 = Convert.ToInt32(vDadosferi.Tables[0].DefaultView[vIndice]["FECODPRC"]);
+                int vCodPrcFeriado = Convert.ToInt32(vDadosferi.Tables[0].DefaultView[vIndice]["FECODPRC"]);
 
                 // Rows with code 0 count for every procedure. Other rows count only for a matching
                 // code.
-                if (_Aux1 == vCodPrc || _Aux1 == 0)
+                if (vCodPrcFeriado == vCodPrc || vCodPrcFeriado == 0)
                 {
                     qtdFeriados++;
                 }
@@ -120,16 +120,16 @@ namespace IXTEREN.Back.DML
         {
             // Weekend days passed, counted from Sunday, for a start weekday plus 0 to 6 extra
             // days. Indexes reach at most 6+6=12.
-            int[] _Aux = new int[] { 0, 0, 0, 0, 0, 0, 1, 2, 2, 2, 2, 2, 2, 3, 4 };
+            int[] vFimDeSemanaAcumulado = new int[] { 0, 0, 0, 0, 0, 0, 1, 2, 2, 2, 2, 2, 2, 3, 4 };
 
             // Whole days between the dates, rounded, so a time part can move the count by one.
-            int iDiaIni = (int)Matemati.L_Round((Du_DtFim - Du_DtIni).TotalDays); // Quantidade de Dias Total
+            int iQtdDias = (int)Matemati.L_Round((Du_DtFim - Du_DtIni).TotalDays); // Quantidade de Dias Total
             int iDiaSem = Convert.ToInt32(Du_DtIni.DayOfWeek); // Dia da Semana
 
             // Full weeks drop 2 days each, and the table removes the remaining weekend days.
             // Friday to Monday: 3 - (0 + 2) = 1. Holidays are counted from the day after the
             // start, so the start day itself is excluded.
-            return iDiaIni - ((iDiaIni / 7) * 2 + (_Aux[iDiaSem + (iDiaIni % 7)] - _Aux[iDiaSem])) - ContaFeriados(Du_DtIni.AddDays(1), Du_DtFim, Du_CodPrc);
+            return iQtdDias - ((iQtdDias / 7) * 2 + (vFimDeSemanaAcumulado[iDiaSem + (iQtdDias % 7)] - vFimDeSemanaAcumulado[iDiaSem])) - ContaFeriados(Du_DtIni.AddDays(1), Du_DtFim, Du_CodPrc);
         }
 
         /// <summary>
@@ -230,8 +230,8 @@ namespace IXTEREN.Back.DML
                 {
                     // A weekday counts only if ProximoDiaUtil leaves it unchanged, which means it
                     // is not a holiday.
-                    DateTime indaVerifFerias = ProximoDiaUtil(dtNew, Du_CodPrc);
-                    if (indaVerifFerias == dtNew)
+                    DateTime vProximoDiaUtil = ProximoDiaUtil(dtNew, Du_CodPrc);
+                    if (vProximoDiaUtil == dtNew)
                     {
                         iDiasUteis++;
                     }

@@ -353,7 +353,7 @@ namespace IXTEREN.Back.DML
         public Cliente Cliente { get; set; }
 
         /// <summary>
-        /// Indica se a operação foi recompra
+        /// Indica se a operação foi cedida
         /// </summary>
         public bool OperacaoCedida { get; set; }
 
