@@ -5,8 +5,8 @@ using IXTEREN.Dados;
 namespace TELVOVIO.BPOBack.DAL
 {
     /// <summary>
-    /// Thin wrapper over IDALDados. Every constructor prefers a supplied instance and only builds a
-    /// new one from the factory when it gets null.
+    /// Thin wrapper over IDALDados. Constructors that take an IDALDados prefer it and build one
+    /// from the factory only when it is null; the others always build one.
     /// </summary>
     internal class BaseTabelas
     {

@@ -72,9 +72,7 @@ namespace TELVOVIO.BPOBack.DAL
 				pCodigoPromotora
 			};
 
-			bool bRetorno = (AcessoTabelasJD.VerificarExistenciaDeRegistro(PROC_ARQUIVOS_EXISTE_NOME, ref lstParametros) == false);
-
-			return bRetorno;
+			return (AcessoTabelasJD.VerificarExistenciaDeRegistro(PROC_ARQUIVOS_EXISTE_NOME, ref lstParametros) == false);
 		}
 
 		/// <summary>

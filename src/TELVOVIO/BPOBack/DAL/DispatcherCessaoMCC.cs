@@ -44,8 +44,8 @@ namespace TELVOVIO.BPOBack.DAL
 
     public void AtualizarStatusCessaoMCC(string pNumeroOperacao, string pIDUnico, TiposBack.StatusProcessamento pStatusProcessamento, string pMensagem)
     {
-      // Argument order here differs from the insert: status comes before the unique id, and the
-      // timestamp is last.
+      // Argument order here differs from the insert only in the timestamp, which comes last here
+      // (the insert puts it before the status).
       object[] parametros = { pNumeroOperacao, TiposBack.ConverterStatusProcessamento(pStatusProcessamento), pIDUnico, pMensagem, DateTime.Now};
 
       AcessoTabelasJD.ExecutarRequisicao(PROC_CESSAO_MCC_ATUALIZAR_STATUS, ref parametros);

@@ -29,17 +29,13 @@ namespace TELVOVIO.BPOBack.DAL
             // The order of values must match the procedure's parameter order, because the array is
             // passed by position and not by name.
             object[] parm = { pNumeroCessao, pIDServico };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_CESSAO_VORTX_CONSULTAR_OPERACOES_REMESSA, ref parm);
-
-            return dsResultado;
+            return AcessoTabelasJD.ObterRegistros(PROC_CESSAO_VORTX_CONSULTAR_OPERACOES_REMESSA, ref parm);
         }
 
         public DataSet ConsultarOperacaoLiquidacaoVortX(DateTime pDataInicial, DateTime pDataFinal)
         {
             object[] parm = { pDataInicial, pDataFinal };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_CESSAO_VORTX_CONSULTAR_OPERACAO_LIQUIDACAO, ref parm);
-
-            return dsResultado;
+            return AcessoTabelasJD.ObterRegistros(PROC_CESSAO_VORTX_CONSULTAR_OPERACAO_LIQUIDACAO, ref parm);
         }
 
         public void IncluirOperacaoCessaoVortX(int pIdServico, string pNumeroCessao, string pNumeroOperacao, int pNumeroSequencial, TiposBack.StatusProcessamento pStatusProcessamento, string pIDUnico, string pMensagem)

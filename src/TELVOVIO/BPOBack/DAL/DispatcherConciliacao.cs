@@ -39,9 +39,7 @@ namespace TELVOVIO.BPOBack.DAL
         public DataSet ConsultarRelatorioPagamento(int pIdArquivo)
         {
             object[] parm = { pIdArquivo };
-            DataSet dsRelatorioPagamento = AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_RELATORIO_PAGAMENTOS, ref parm);
-
-            return dsRelatorioPagamento;
+            return AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_RELATORIO_PAGAMENTOS, ref parm);
         }
 
         public ParcelasConfirmacao ConsultarDetalhesProcessamento(int pIdArquivo)

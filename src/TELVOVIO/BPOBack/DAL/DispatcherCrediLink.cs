@@ -144,17 +144,17 @@ namespace TELVOVIO.BPOBack.DAL
                 else if (pMetodo == TiposBack.MetodosCrediLink.Comercial)
                     ret = XmlUtil.Deserializar<CrediLinkComercial>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.Email)
-                    ret = (CrediLinkEmail)XmlUtil.Deserializar<CrediLinkEmail>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkEmail>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.Telefone)
-                    ret = (CrediLinkTelefone)XmlUtil.Deserializar<CrediLinkTelefone>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkTelefone>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.VeiculosPlaca)
-                    ret = (CrediLinkVeiculos)XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.VeiculosCPFCNPJ)
-                    ret = (CrediLinkVeiculos)XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.VeiculosChassi)
-                    ret = (CrediLinkVeiculos)XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
                 else if (pMetodo == TiposBack.MetodosCrediLink.VeiculosRenavam)
-                    ret = (CrediLinkVeiculos)XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
+                    ret = XmlUtil.Deserializar<CrediLinkVeiculos>(xmlCrediLink);
             }
 
             return ret;

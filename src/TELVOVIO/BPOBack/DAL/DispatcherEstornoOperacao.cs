@@ -25,8 +25,6 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public bool PermiteEstornoOperacao(string pNumeroContrato, DateTime pDataEstorno, bool pFechamentoContabil)
         {
-            Boolean ret = true;
-
             // The accounting-close flag is sent as "S" or "N", not as a boolean.
             object[] parametros = new Object[] { pNumeroContrato, pDataEstorno, (pFechamentoContabil ? "S" : "N") };
             DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_ESTOPER_PERMITEESTORNO, ref parametros);
@@ -47,7 +45,7 @@ namespace TELVOVIO.BPOBack.DAL
                 throw new Exception("Operação não pode ser estornada!");
             }
 
-            return ret;
+            return true;
         }
 
         public void EstornarOperacao(string pNumeroContrato, DateTime pDataEstorno, int pCodigoUsuario, int pNumeroBoleto)

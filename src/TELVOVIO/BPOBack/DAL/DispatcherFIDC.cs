@@ -99,7 +99,7 @@ namespace TELVOVIO.BPOBack.DAL
         }
         
         /// <summary>
-        /// Every column goes through Convert.ToString, so DBNull becomes an empty string rather
+        /// Every text column goes through Convert.ToString, so DBNull becomes an empty string rather
         /// than null.
         /// </summary>
         private FIDC PreencherDataSetFIDC(DataRow dr)

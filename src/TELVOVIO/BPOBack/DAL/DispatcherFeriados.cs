@@ -42,19 +42,19 @@ namespace TELVOVIO.BPOBack.DAL
         public void IncluirFeriado(DateTime pDataFeriado, string pDescricao)
         {
             object[] vParam = new object[] { pDataFeriado, pDescricao };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_INCLUIR, ref vParam);
+            AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_INCLUIR, ref vParam);
         }
 
         public void ExcluirFeriado(DateTime pDataFeriado)
         {
             object[] vParam = new object[] { pDataFeriado };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_EXCLUIR, ref vParam);
+            AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_EXCLUIR, ref vParam);
         }
 
         public void AlterarFeriado(DateTime pDataFeriado, string pDescricao)
         {
             object[] vParam = new object[] { pDataFeriado, pDescricao };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_ALTERAR, ref vParam);
+            AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_ALTERAR, ref vParam);
         }
 
         public Feriados ConsultarFeriados_ListaPaginada(DateTime pDataFeriado, string pDescricao, int pStartRow, int pMaxRows)
@@ -97,9 +97,7 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // The login is the procedure's only argument; the DataSet is returned as produced.
             object[] vParam = new object[] { pLoginUsuario };
-            DataSet dsCSV = AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_DATASET_CSV, ref vParam);
-
-            return dsCSV;
+            return AcessoTabelasJD.ObterRegistros(PROC_FERIADOS_DATASET_CSV, ref vParam);
         }
     }
 }

@@ -26,9 +26,9 @@ namespace TELVOVIO.BPOBack.DAL
         public HistoricoFinanceiro ConsultarHistoricoFinanceiro(Int32 pCodigoHistorico)
         {
             HistoricoFinanceiro oHistoricoFinanceiro = null;
-            object[] returnVl = new object[] { pCodigoHistorico };
+            object[] lstParametros = new object[] { pCodigoHistorico };
             // Returns null when the code matches no row.
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_HISTFIN_CONSULTA_CODIGO, ref returnVl);
+            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_HISTFIN_CONSULTA_CODIGO, ref lstParametros);
 
             if (dsResultado.Tables[0].Rows.Count > 0)
             {
@@ -42,8 +42,8 @@ namespace TELVOVIO.BPOBack.DAL
             HistoricosFinanceiro listaHistoricoFinanceiro = new HistoricosFinanceiro();
             // Both filters are sent as converted codes, so the procedure never receives the enum
             // values themselves.
-            object[] returnVl = new object[] { TiposBack.ConverterTipoSituacao(pSituacao),TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro) };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_HISTFIN_LISTA, ref returnVl);
+            object[] lstParametros = new object[] { TiposBack.ConverterTipoSituacao(pSituacao),TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro) };
+            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_HISTFIN_LISTA, ref lstParametros);
 
             foreach (DataRow dr in dsResultado.Tables[0].Rows)
             {
@@ -56,15 +56,15 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // Positional order: code, description, status, entry/exit type, release type, linked
             // launch code. Alter uses the same order.
-            object[] returnVl = new object[] { pCodigo, pDescricao, TiposBack.ConverterTipoSituacao(pStatus), TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro), TiposBack.ConverterTipoHistoricoLiberacao(pTipoHistoricoLiberacao), pCodigoHistoricoLancamento };
-            AcessoTabelasJD.ExecutarRequisicao(PROC_HISTFIN_INCLUIR, ref returnVl);
+            object[] lstParametros = new object[] { pCodigo, pDescricao, TiposBack.ConverterTipoSituacao(pStatus), TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro), TiposBack.ConverterTipoHistoricoLiberacao(pTipoHistoricoLiberacao), pCodigoHistoricoLancamento };
+            AcessoTabelasJD.ExecutarRequisicao(PROC_HISTFIN_INCLUIR, ref lstParametros);
 
         }
 
         public void AlterarHistoricoFinanceiro(Int32 pCodigo, String pDescricao, TiposBack.TipoSituacao pStatus, TiposBack.TipoHistoricoFinanceiro pTipoHistoricoFinanceiro, TiposBack.TipoHistoricoLiberacao pTipoHistoricoLiberacao, int pCodigoHistoricoLancamento)
         {
-            object[] returnVl = new object[] { pCodigo, pDescricao, TiposBack.ConverterTipoSituacao(pStatus), TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro), TiposBack.ConverterTipoHistoricoLiberacao(pTipoHistoricoLiberacao), pCodigoHistoricoLancamento };
-            AcessoTabelasJD.ExecutarRequisicao(PROC_HISTFIN_ALTERAR, ref returnVl);
+            object[] lstParametros = new object[] { pCodigo, pDescricao, TiposBack.ConverterTipoSituacao(pStatus), TiposBack.ConverterTipoHistoricoFinanceiro(pTipoHistoricoFinanceiro), TiposBack.ConverterTipoHistoricoLiberacao(pTipoHistoricoLiberacao), pCodigoHistoricoLancamento };
+            AcessoTabelasJD.ExecutarRequisicao(PROC_HISTFIN_ALTERAR, ref lstParametros);
         }
 
         #endregion

@@ -68,7 +68,7 @@ namespace TELVOVIO.BPOBack.DAL
             // The second argument is an 80-space placeholder so the output slot has room for the
             // description that is read back from the last parameter.
             object[] vParams = new object[] { pCodigoModalidade, String.Empty.PadLeft(80, ' ') };
-            DataSet dsResultado = AcessoTabelasJD.ObterRegistros(PROC_MODALIDADE_CONSULTA_DESCRICAO, ref vParams);
+            AcessoTabelasJD.ObterRegistros(PROC_MODALIDADE_CONSULTA_DESCRICAO, ref vParams);
 
             return Convert.ToString(vParams[vParams.Length - 1]);
         }

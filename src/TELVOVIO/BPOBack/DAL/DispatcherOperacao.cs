@@ -566,7 +566,7 @@ namespace TELVOVIO.BPOBack.DAL
                 pCpf,
                 "N",
                 oDataBase,
-                (Int32)0
+                0
             };
 
             return AcessoTabelasJD.ObterRegistros(PROC_OPERACAO_RISCO, ref parametros);
@@ -740,7 +740,7 @@ namespace TELVOVIO.BPOBack.DAL
                 //p_OBTPCONTA
                 TiposBack.ConverterTipoConta(pOperacao.TipoConta),
                 //p_OBSEQ
-                (Int32)0,
+                0,
                 //p_OBVALOR
                 pOperacao.Valor,
                 //p_OSDTADD

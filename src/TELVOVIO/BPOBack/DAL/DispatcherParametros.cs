@@ -35,8 +35,8 @@ namespace TELVOVIO.BPOBack.DAL
         /// <returns>Parâmetros Gerais.</returns>
         public ParametrosBack Consultar()
         {
-            object[] arg1 = new object[0];
-            DataSet Ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTAR_PARAMETROS, ref arg1);
+            object[] lstParametros = new object[0];
+            DataSet Ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTAR_PARAMETROS, ref lstParametros);
             // Only the first table is checked, so a result with no tables throws here and does not
             // return the empty default.
             if (Ds.Tables[0].Rows.Count <= 0)
@@ -63,10 +63,10 @@ namespace TELVOVIO.BPOBack.DAL
         /// <returns>True caso a alteração tenha ocorrido com sucesso; False, caso contrário.</returns>
         public bool Alterar(ParametrosGerais parametros)
         {
-            object[] arg1 = PreencherParametrosProcInclusaoAlteracao(parametros);
+            object[] lstParametros = PreencherParametrosProcInclusaoAlteracao(parametros);
             // Success means only a return code of zero; any other code is reported as false and
             // not thrown.
-            return (AcessoTabelasJD.ExecutarRequisicao(PROC_ALTERAR_PARAMETROS, ref arg1) == 0);
+            return (AcessoTabelasJD.ExecutarRequisicao(PROC_ALTERAR_PARAMETROS, ref lstParametros) == 0);
         }
         #endregion
 
@@ -75,14 +75,13 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // Order must match the procedure's parameters: Cnpj, institution name, URL, then API
             // key.
-            object[] arg1 = new object[]
+            return new object[]
                 {
                     parametros.Cnpj,
                     parametros.NomeInstituicao,
                     parametros.URLQiTech,
                     parametros.ApiKeyQiTech
                 };
-            return arg1;
         }
 
         /// <summary>

@@ -34,8 +34,8 @@ namespace TELVOVIO.BPOBack.DAL
 
         public ParametrosHistFinQILista Consultar()
         {
-            object[] arg1 = new object[0];
-            DataSet Ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTAR_PARAMETROSHISTFINQI, ref arg1);
+            object[] lstParametros = new object[0];
+            DataSet Ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTAR_PARAMETROSHISTFINQI, ref lstParametros);
             ParametrosHistFinQILista Parametros = new ParametrosHistFinQILista();
             // With no table or no rows the list comes back empty, never null, unlike the
             // instalment queries.
@@ -60,22 +60,22 @@ namespace TELVOVIO.BPOBack.DAL
         public void Alterar(ParametrosHistFinQILista pParametros)
         {
             //Exclui todos
-            object[] arg0 = new object[0];
+            object[] lstParametrosExclusao = new object[0];
             // The delete comes first so that the list passed in becomes the whole mapping; an
             // empty list clears it.
-            AcessoTabelasJD.ExecutarRequisicao(PROC_EXCLUIR_PARAMETROSHISTFINQI, ref arg0);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_EXCLUIR_PARAMETROSHISTFINQI, ref lstParametrosExclusao);
 
             //Inclui novo histfinQI
             foreach (ParametrosHistFinQI item in pParametros)
             {
                 // Position matters: the procedure reads payment type first and history code
                 // second.
-                object[] arg1 = new object[]
+                object[] lstParametrosInclusao = new object[]
                 {
                     item.TipoPagamento,
                     item.HistoricoFinanceiro
                 };
-                AcessoTabelasJD.ExecutarRequisicao(PROC_INCLUIR_PARAMETROSHISTFINQI, ref arg1);
+                AcessoTabelasJD.ExecutarRequisicao(PROC_INCLUIR_PARAMETROSHISTFINQI, ref lstParametrosInclusao);
             }
         }
         #endregion

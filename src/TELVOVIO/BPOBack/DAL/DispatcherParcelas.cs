@@ -75,7 +75,7 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // Parameters are positional and must match the procedure's order; the last two are
             // always sent as zero.
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pParcela.NumeroOperacao,
                 pParcela.NumeroParcela,
@@ -99,7 +99,7 @@ namespace TELVOVIO.BPOBack.DAL
             };
 
             //Inclui parcela
-            if (AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_INCLUIR, ref arg1) == 1)
+            if (AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_INCLUIR, ref lstParametros) == 1)
                 throw new Exception(string.Format("Número da Parcela {0} já existe na Operação {1}!", pParcela.NumeroParcela, pParcela.NumeroOperacao));
         }
 
@@ -116,7 +116,7 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // The situation is turned into the procedure's code, and the history flag is sent as
             // "S" or "N".
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pNumeroContrato,
                 pNumeroParcela,
@@ -124,7 +124,7 @@ namespace TELVOVIO.BPOBack.DAL
                 (pConsultaHistorico == true ? "S" : "N")
             };
             // An empty result makes this method return null, not an empty list.
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA, ref lstParametros);
 
             return this.PreencherDataSetParcelas(ds);
         }
@@ -138,11 +138,11 @@ namespace TELVOVIO.BPOBack.DAL
         public Parcelas ConsultarParcelasAbertoCPF(string pCPF)
         {
             // Returns null when no open instalment is found for the CPF.
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pCPF,
             };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ABERTAS_CPF, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ABERTAS_CPF, ref lstParametros);
             
             return this.PreencherDataSetParcelas(ds);
         }
@@ -158,13 +158,13 @@ namespace TELVOVIO.BPOBack.DAL
         public Parcelas ConsultarParcelasAbertoMatricula(int pCodigoEmpregador, string pCPF, string pMatricula)
         {
             // Order must be employer code, CPF, then enrolment number, as the procedure expects.
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pCodigoEmpregador,
                 pCPF,
                 pMatricula
             };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ABERTAS_MATRICULA, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ABERTAS_MATRICULA, ref lstParametros);
 
             return this.PreencherDataSetParcelas(ds);
         }
@@ -177,11 +177,11 @@ namespace TELVOVIO.BPOBack.DAL
         /// <returns>A lista das parcelas que atendam os filtros</returns>
         public Parcelas ConsultarParcelasProrrogacaoVcto(string pNumeroContrato)
         {
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pNumeroContrato
             };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_PRORROGACAO, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_PRORROGACAO, ref lstParametros);
 
             return this.PreencherDataSetParcelas(ds);
         }
@@ -196,9 +196,9 @@ namespace TELVOVIO.BPOBack.DAL
             // Stays null when nothing comes back, so callers must check for null before looping.
             Parcelas parcelas = null;
 
-            object[] arg1 = new Object[]
+            object[] lstParametros = new Object[]
             { pNumeroContrato };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ESTORNO, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_ESTORNO, ref lstParametros);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -240,13 +240,13 @@ namespace TELVOVIO.BPOBack.DAL
             // Null is returned when there are no pending movements for the contract and date.
             Parcelas parcelas = null;
 
-            object[] arg1 = new Object[]
+            object[] lstParametros = new Object[]
             { 
                 pNumeroContrato, 
                 pDataReferencia
             };
             
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_EXMOV, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_CONSULTA_EXMOV, ref lstParametros);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -286,12 +286,12 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // Both dates are passed as given; whether the range includes its ends is decided by
             // the procedure.
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pDataInicio,
                 pDataFim
             };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_LIQUIDADAS_PERIODO, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_LIQUIDADAS_PERIODO, ref lstParametros);
 
             return this.PreencherDataSetParcelas(ds);
         }
@@ -303,11 +303,11 @@ namespace TELVOVIO.BPOBack.DAL
         /// <returns>A lista das parcelas liquidadas da operação</returns>
         public Parcelas ConsultarParcelasLiquidadas(string pOperacao)
         {
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pOperacao
             };
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_LIQUIDADAS_OPERACAO, ref arg1);
+            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PARCELAS_LIQUIDADAS_OPERACAO, ref lstParametros);
 
             return this.PreencherDataSetParcelas(ds);
         }
@@ -319,7 +319,7 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // The movement type is always set to the due-date change code; the caller supplies the
             // old and new control numbers.
-            object[] arg1 = new object[]
+            object[] lstParametros = new object[]
             {
                 pNumeroContrato,
                 pNumeroParcela,
@@ -339,7 +339,7 @@ namespace TELVOVIO.BPOBack.DAL
                 pData1JR
             };
             // The return code is ignored, so a rejected change raises no error here.
-            AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_ALTVCTO, ref arg1);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_ALTVCTO, ref lstParametros);
         }
         #endregion
 
@@ -435,13 +435,13 @@ namespace TELVOVIO.BPOBack.DAL
             // leaves earlier ones already updated.
             foreach (Parcela pParcela in pParcelas)
             {
-                object[] arg1 = new object[]
+                object[] lstParametros = new object[]
                 {
                     pParcela.NumeroOperacao,
                     pParcela.NumeroParcela,
                     pParcela.NumeroTitulo
                 };
-                AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_ATUALIZAR_NRTIT, ref arg1);
+                AcessoTabelasJD.ExecutarRequisicao(PROC_PARCELAS_ATUALIZAR_NRTIT, ref lstParametros);
             }
         }
 

@@ -41,9 +41,9 @@ namespace TELVOVIO.BPOBack.DAL
             if (lDataSetRetorno.Tables.Count > 0 &&
                 lDataSetRetorno.Tables[0].Rows.Count > 0)
             {
-                foreach (DataRow lContratoOpeQIDataRow in lDataSetRetorno.Tables[0].Rows)
+                foreach (DataRow lSaldoDataRow in lDataSetRetorno.Tables[0].Rows)
                 {
-                    lSPS.Add(PreencherDataSetSaldoParcela(lContratoOpeQIDataRow));
+                    lSPS.Add(PreencherDataSetSaldoParcela(lSaldoDataRow));
                 }
             }
 
@@ -64,9 +64,9 @@ namespace TELVOVIO.BPOBack.DAL
             if (lDataSetRetorno.Tables.Count > 0 &&
                 lDataSetRetorno.Tables[0].Rows.Count > 0)
             {
-                foreach (DataRow lContratoOpeQIDataRow in lDataSetRetorno.Tables[0].Rows)
+                foreach (DataRow lSaldoDataRow in lDataSetRetorno.Tables[0].Rows)
                 {
-                    lSPS.Add(PreencherDataSetSaldoParcela(lContratoOpeQIDataRow));
+                    lSPS.Add(PreencherDataSetSaldoParcela(lSaldoDataRow));
                 }
             }
 

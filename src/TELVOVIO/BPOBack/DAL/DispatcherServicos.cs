@@ -42,10 +42,10 @@ namespace TELVOVIO.BPOBack.DAL
         {
             // The four arrays run in parallel and must stay the same length (11) and in the same
             // order; position i in each describes one parameter.
-            string[] proID = new string[11] { "@TPSERV", "@NRPROP", "@DTHRAGEN", "@CHVEXT", "@CHVEXT2", "@CHVEXT3", "@CHVEXT4", "@CODBACK", "@LOGIN", "@DATAEHORA", "@IDSERV" };
+            string[] nomesParametros = new string[11] { "@TPSERV", "@NRPROP", "@DTHRAGEN", "@CHVEXT", "@CHVEXT2", "@CHVEXT3", "@CHVEXT4", "@CODBACK", "@LOGIN", "@DATAEHORA", "@IDSERV" };
             // Keys and login are trimmed, and null stays null. The request time is taken from this
             // machine's clock. The trailing 0 is only a placeholder for the @IDSERV output.
-            object[] arThis = {TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pDataHoraAgendamento, pChaveExterna?.Trim(), pChaveExterna2?.Trim(),
+            object[] valores = {TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pDataHoraAgendamento, pChaveExterna?.Trim(), pChaveExterna2?.Trim(),
                 pChaveExterna3?.Trim(), pChaveExterna4?.Trim(), pCodigoBackOffice, pLoginUsuario?.Trim(), DateTime.Now, 0};
             DbType[] types = new DbType[11] { DbType.Int32, DbType.Int32, DbType.DateTime,
                 DbType.String, DbType.String, DbType.String, DbType.String, DbType.Int32, DbType.String, DbType.DateTime, DbType.Int32 };
@@ -53,20 +53,20 @@ namespace TELVOVIO.BPOBack.DAL
                 ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input,
                 ParameterDirection.Input, ParameterDirection.Output};
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_INCLUIR, proID, ref arThis, types, direction);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_INCLUIR, nomesParametros, ref valores, types, direction);
 
-            // After the call, the output value of @IDSERV sits in the last slot of arThis, so it
+            // After the call, the output value of @IDSERV sits in the last slot of valores, so it
             // must stay the final parameter.
-            return Convert.ToInt32(arThis[arThis.Length - 1]);
+            return Convert.ToInt32(valores[valores.Length - 1]);
         }
 
         public void IncluirParametrosServico(int pIDServico, string pParametro, string pValor)
         {
-            string[] proID = new string[3] { "@IDSERV", "@CAMPO", "@VALOR" };
-            object[] arThis = {pIDServico, pParametro, pValor};
+            string[] nomesParametros = new string[3] { "@IDSERV", "@CAMPO", "@VALOR" };
+            object[] valores = {pIDServico, pParametro, pValor};
             DbType[] types = new DbType[3] { DbType.Int32, DbType.String, DbType.String };
             ParameterDirection[] direction = new ParameterDirection[3] { ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input };
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_PARAMETROS_INCLUIR, proID, ref arThis, types, direction);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_PARAMETROS_INCLUIR, nomesParametros, ref valores, types, direction);
         }
 
         /// <summary>
@@ -75,8 +75,8 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public ServicoParametros ConsultarParametrosServico(int pIDServico)
         {
-            object[] arThis = {pIDServico };
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_PARAMETROS_CONSULTAR, ref arThis);
+            object[] valores = {pIDServico };
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_PARAMETROS_CONSULTAR, ref valores);
 
             ServicoParametros liParam = new ServicoParametros();
 
@@ -101,9 +101,9 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public void IncluirServicoRetorno(int pIDServico, string pCampo, string pValor)
         {
-            object[] arThis = { pIDServico, pCampo, pValor };
+            object[] valores = { pIDServico, pCampo, pValor };
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_RETORNO_INCLUIR, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_RETORNO_INCLUIR, ref valores);
         }
 
         #endregion
@@ -113,9 +113,9 @@ namespace TELVOVIO.BPOBack.DAL
             string pChaveExterna3, string pChaveExterna4, int pCodigoBackOffice, DateTime pDataHoraAgendamento, string pLoginUsuario)
         {
             // Unlike IncluirServico, keys and login are sent untrimmed here.
-            object[] arThis = {TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4, pCodigoBackOffice, pDataHoraAgendamento, pLoginUsuario, DateTime.Now };
+            object[] valores = {TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4, pCodigoBackOffice, pDataHoraAgendamento, pLoginUsuario, DateTime.Now };
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_AGENDAR, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_AGENDAR, ref valores);
         }
 
         /// <summary>
@@ -123,23 +123,23 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public void IniciarServico(int pIdServico, string pMensagem)
         {
-            object[] arThis = { pIdServico, pMensagem, DateTime.Now};
+            object[] valores = { pIdServico, pMensagem, DateTime.Now};
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_INICIAR, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_INICIAR, ref valores);
         }
 
         public void FinalizarServico(int pIdServico, StatusProcessamento pStatus, string pMensagem)
         {
-            object[] arThis = { pIdServico, TiposBack.ConverterStatusProcessamento(pStatus), pMensagem, DateTime.Now };
+            object[] valores = { pIdServico, TiposBack.ConverterStatusProcessamento(pStatus), pMensagem, DateTime.Now };
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_FINALIZAR, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_FINALIZAR, ref valores);
         }
 
         public void ReprocessarServico(int pIdServico)
         {
-            object[] arThis = { pIdServico, DateTime.Now};
+            object[] valores = { pIdServico, DateTime.Now};
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_REPROCESSAR, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_REPROCESSAR, ref valores);
         }
 
         #region ListaPaginada
@@ -150,10 +150,10 @@ namespace TELVOVIO.BPOBack.DAL
         public Servicos ConsultarServicos_ListaPaginada(TipoServico pTipoServico, int pNumeroProposta, string pChaveExterna,
             string pChaveExterna2, string pChaveExterna3, string pChaveExterna4, int pStartRow, int pMaxRows)
         {
-            object[] arThis = { TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4,
+            object[] valores = { TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4,
                                 "N", pStartRow, pMaxRows, 0 };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PAG, ref arThis);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PAG, ref valores);
 
             Servicos liServico = new Servicos();
 
@@ -172,12 +172,12 @@ namespace TELVOVIO.BPOBack.DAL
         public int ConsultarServicos_QtdListaPaginada(TipoServico pTipoServico, int pNumeroProposta, string pChaveExterna,
             string pChaveExterna2, string pChaveExterna3, string pChaveExterna4)
         {
-            object[] arThis = { TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4,
+            object[] valores = { TiposBack.ConverterTipoServico(pTipoServico), pNumeroProposta, pChaveExterna, pChaveExterna2, pChaveExterna3, pChaveExterna4,
                                 "S", 0, 0, 0 };
 
-            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_CONSULTA_PAG, ref arThis);
+            AcessoTabelasJD.ExecutarRequisicao(PROC_SERVICOS_CONSULTA_PAG, ref valores);
 
-            return Convert.ToInt32(arThis[arThis.Length - 1]);
+            return Convert.ToInt32(valores[valores.Length - 1]);
         }
 
         /// <summary>
@@ -186,9 +186,9 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public Servico ConsultarServico(int pIdServico)
         {
-            object[] arThis = { pIdServico };
+            object[] valores = { pIdServico };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTAR_ID, ref arThis);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTAR_ID, ref valores);
 
             Servico liServico = null;
 
@@ -204,9 +204,9 @@ namespace TELVOVIO.BPOBack.DAL
 
         public ServicosRetorno ConsultarRetornoServico(int pIdServico)
         {
-            object[] arThis = { pIdServico };
+            object[] valores = { pIdServico };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_RETORNO_CONSULTAR, ref arThis);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_RETORNO_CONSULTAR, ref valores);
 
             ServicosRetorno liRetorno = new ServicosRetorno();
 
@@ -231,9 +231,9 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public ServicoRetorno ConsultarRetornoServico(TipoServico pTipoServico, string pCampo, string pValor)
         {
-            object[] arThis = { TiposBack.ConverterTipoServico(pTipoServico), pCampo, pValor };
+            object[] valores = { TiposBack.ConverterTipoServico(pTipoServico), pCampo, pValor };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_RETORNO_CONSULTAR_DETALHE, ref arThis);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_RETORNO_CONSULTAR_DETALHE, ref valores);
 
             ServicoRetorno liRetorno = new ServicoRetorno();
 
@@ -256,9 +256,9 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         public Servicos ConsultarServicosPendentes()
         {
-            object[] arThis = { DateTime.Now };
+            object[] valores = { DateTime.Now };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PENDENTE, ref arThis);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PENDENTE, ref valores);
 
             Servicos liServico = new Servicos();
 
@@ -272,12 +272,12 @@ namespace TELVOVIO.BPOBack.DAL
 
         public Servicos ConsultarServicosNaoFinalizados(TipoServico pTipoServico)
         {
-            string[] proID = new string[] { "@TPSERV" };
-            object[] arryThis = { TiposBack.ConverterTipoServico(pTipoServico) };
+            string[] nomesParametros = new string[] { "@TPSERV" };
+            object[] valores = { TiposBack.ConverterTipoServico(pTipoServico) };
             DbType[] types = new DbType[] { DbType.Int32 };
             ParameterDirection[] direction = new ParameterDirection[] { ParameterDirection.Input };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_NAOFINALIZADOS, proID, ref arryThis, types, direction);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_NAOFINALIZADOS, nomesParametros, ref valores, types, direction);
 
             Servicos liServico = new Servicos();
 
@@ -300,12 +300,12 @@ namespace TELVOVIO.BPOBack.DAL
                 statusProcessamento += eTipo.ToDefaultValue() + ";";
             }
 
-            string[] proID = new string[] { "@IDSERV", "@TPSERV", "@STATUS" };
-            object[] arryThis = { pIdServ, TiposBack.ConverterTipoServico(pTipoServico), statusProcessamento };
+            string[] nomesParametros = new string[] { "@IDSERV", "@TPSERV", "@STATUS" };
+            object[] valores = { pIdServ, TiposBack.ConverterTipoServico(pTipoServico), statusProcessamento };
             DbType[] types = new DbType[] { DbType.Int32, DbType.Int32, DbType.String };
             ParameterDirection[] direction = new ParameterDirection[] { ParameterDirection.Input, ParameterDirection.Input, ParameterDirection.Input };
 
-            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PORSTATUS, proID, ref arryThis, types, direction);
+            DataSet dsThis = AcessoTabelasJD.ObterRegistros(PROC_SERVICOS_CONSULTA_PORSTATUS, nomesParametros, ref valores, types, direction);
 
             Servicos liServico = new Servicos();
 
@@ -323,7 +323,7 @@ namespace TELVOVIO.BPOBack.DAL
         /// </summary>
         private Servico PreencherDataSetServico(DataRow dr)
         {
-            Servico reServ = new Servico()
+            return new Servico()
             {
                 IDServico = Convert.ToInt32(dr["SEIDSERV"]),
                 StatusProcessamento = TiposBack.ConverterStatusProcessamento(Convert.ToString(dr["SESTATUS"])),
@@ -341,8 +341,6 @@ namespace TELVOVIO.BPOBack.DAL
                 CodigoBackOffice = Convert.ToInt32(dr["SECODBACK"]),
                 LoginUsuario = Convert.ToString(dr["SELOGIN"])
             };
-
-            return reServ;
         }
         #endregion
     }
