@@ -166,7 +166,7 @@ namespace IXTEREN.Back.DAL
                 QuantidadeEmpregadores = dr.ExisteCampo("QuantidadeEmpregadores") ? dr.FieldToInt("QuantidadeEmpregadores") : 0,
                 QuantidadeParcelas = dr.ExisteCampo("QuantidadeParcelas") ? dr.FieldToInt("QuantidadeParcelas") : 0,
                 ServicoId = dr.ExisteCampo("ServicoId") ? (int?)dr.FieldToInt("ServicoId") : null,
-                Status = (DML.StatusRemessa)(dr.ExisteCampo("Status") ? dr.FieldToInt("Status", (int)DML.StatusRemessa.Pendente) : (int)DML.StatusRemessa.Pendente),
+                Status = dr.ExisteCampo("Status") ? (DML.StatusRemessa)dr.FieldToInt("Status", (int)DML.StatusRemessa.Pendente) : DML.StatusRemessa.Pendente,
                 ValorTotalPagamentos = dr.ExisteCampo("ValorTotalPagamentos") ? dr.FieldToDouble("ValorTotalPagamentos") : 0
             };
         }

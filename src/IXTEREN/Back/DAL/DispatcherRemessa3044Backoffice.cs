@@ -25,9 +25,8 @@ namespace IXTEREN.Back.DAL
             object[] sValues = { pDtSaldo, pDtIni};
             DbType[] sType = { DbType.DateTime, DbType.DateTime};
             ParameterDirection[] sDirection = { ParameterDirection.Input, ParameterDirection.Input};
-            int codRetorno = 0;
             // The 10000 is passed as the command timeout; the return code is discarded.
-            return AcessoTabelasIXTEREN.ExecuteReader(PROC_REM3044_CONSULTA_EVENTOS, sName, ref sValues, sType, sDirection, 10000, out codRetorno);
+            return AcessoTabelasIXTEREN.ExecuteReader(PROC_REM3044_CONSULTA_EVENTOS, sName, ref sValues, sType, sDirection, 10000, out _);
         }
         public void CloseConnection()
         {
